@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using Newtonsoft.Json;
+namespace iOSMutliplicationTester.Models.Pages
+{
+	/// <summary>
+	/// Page data for the error counts view: grouped error counts plus a wrong-question total for
+	/// one user.
+	/// </summary>
+	public class ErrorCountsPageModel
+	{
+		private List<ErrorCountGroup> errorCountGroups_; 
+
+		// the number of all questions found to be wrong
+		private int allQuestionsWrongCount_;
+
+		// the user
+		private User user_;
+
+		public ErrorCountsPageModel() { }
+
+		public List<ErrorCountGroup> errorCountGroups
+		{
+			set { }
+		}
+		public int allQuestionsWrongCount
+		{
+			set { }
+		}
+		public User user
+		{
+			set { }
+		}
+	}
+}

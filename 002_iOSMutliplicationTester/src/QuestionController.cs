@@ -1,0 +1,506 @@
+using Foundation;
+using System;
+using System.CodeDom.Compiler;
+using System.Collections.Generic;
+using UIKit;
+using CoreGraphics;
+using iOSMutliplicationTester.ViewControllers;
+using iOSMutliplicationTester.Tools;
+using iOSMutliplicationTester.Models;
+using iOSMutliplicationTester.Models.Pages;
+using System.Diagnostics;
+
+namespace iOSMutliplicationTester
+{
+	[Register ("QuestionController")]
+	public class QuestionController : QuestionBaseController
+	{
+		// MARK: Events ------------------------------------------ //
+		#region Events
+
+		/// <summary>
+		/// Occurs when answer click.
+		/// </summary>
+		public event System.EventHandler<EventData> AnswerClick;
+
+		/// <summary>
+		/// Occurs when next click.
+		/// </summary>
+		public event System.EventHandler<EventData> NextClick;	
+
+		/// <summary>
+		/// Occurs when question disposed of.
+		/// </summary>
+		public event System.EventHandler<EventData> QuestionDisposedOf;
+
+		/// <summary>
+		/// Occurs when quiz ready.
+		/// </summary>
+		public event System.EventHandler<EventData> QuizReady;
+
+		/// <summary>
+		/// Occurs when cancel test.
+		/// </summary>
+		public event System.EventHandler<EventData> CancelTest;
+
+		#endregion
+
+		protected bool answerClicked = false;
+		protected bool nextClicked = false;
+
+		// MARK: Variables ------------------------------------------ //
+		#region Variables
+
+		protected List<UIKit.UIButton> choices;
+		protected List<string> buttonImages;
+		protected int missedCorrectIndex = -1; // stores the "correct answer" to the question on a "missed" answer.
+		protected int evaluationIndex = -1; // stores the index for "incorect and Correct" answers.
+		private UIKit.UIImageView circleCorrectAnswer;
+		private UIKit.UIImageView markEvalImage;
+
+		private QuizPageModel _model;
+		private int _startMillisec = 0;
+		private int _endMillisec = 0;
+
+		#endregion
+
+		// MARK: Events ------------------------------------------ //
+		#region Events
+
+		/// <summary>
+		/// Sets the model.
+		/// </summary>
+		/// <value>The model.</value>
+		public QuizPageModel model {
+			set {
+				this._model = value;
+			}
+		}
+
+		public QuestionController () : base ()
+		{
+		}
+
+		public override void ViewWillAppear (bool animated)
+		{
+			base.ViewWillAppear (animated);
+			this.initObservableData ();
+		}
+		// called after the view has been loaded
+		public override void ViewDidLoad ()
+		{
+			base.ViewDidLoad ();
+			Debug.WriteLine("2-ViewController ViewDidLoad()");
+
+			Debug.WriteLine ("QuestionController - ViewDidLoad");
+		}
+		public override void ViewDidAppear (bool animated)
+		{
+			base.ViewDidAppear (animated);
+			Debug.WriteLine("2-ViewController ViewDidAppear()");
+		}
+
+		public override void ViewDidDisappear (bool animated)
+		{
+			base.ViewDidDisappear (animated);
+			Debug.WriteLine("2-ViewController ViewDidDisappear()");
+		}
+
+		public override void DidRotate (UIInterfaceOrientation fromInterfaceOrientation)
+		{
+			base.DidRotate (fromInterfaceOrientation);
+			this.initObservableData ();
+		}
+
+
+		public void dismiss(){
+			this.DismissViewController (true, null);
+		}
+
+		public void enableNext(Boolean enable){
+			this.nextButton.Enabled = enable;
+		}
+
+		public override void DidReceiveMemoryWarning ()
+		{
+			base.DidReceiveMemoryWarning ();
+			Debug.WriteLine("QuestionsController 'DidReceiveMemoryWarning'");
+		}
+
+		public void displayResult (){
+			Results rslts = this._model.getResults();
+			this.labelAnswer.Text = "Correct...almost complete!";
+			for (int i = 0; i < 4; i ++){
+				choices[i].Enabled = false;
+			}
+			this.showMissedCorrectImage ((int) rslts.getQuestionCorrectAnswers().toIntArray()[0]);
+			this.showEvaluationImage((int) rslts.getQuestionMarked(), (rslts.getQuestionCorrect()> 0));
+		}
+
+		public void setTimerText (String txt){
+			
+		}
+
+		public int startMillisec {
+			set{
+				this._startMillisec = value;
+			}
+		}
+
+		public int endMillisec {
+			set{
+				this._endMillisec = value;
+			}
+		}
+
+		#endregion
+		// MARK: End - Events ------------------------------------------ //
+
+		#region UI_Action
+
+		protected void showMissedCorrectImage(int btnIndex){
+			missedCorrectIndex = btnIndex;
+		}
+
+		protected void showEvaluationImage(int btnIndex, Boolean correct){
+			int cxod = correct?2:3;
+			int cyod = correct?2:3;
+			string[] assetNames = new string[] { "evaluation-icon-correct", "evaluation-icon-incorrect" };
+			if (MNC.isPad) assetNames = new string[] { "evaluation-icon-correct-ipad", "evaluation-icon-incorrect-ipad" };
+			if (MNC.isPhone6Plus) assetNames = new string[] { "evaluation-icon-correct-iphone6p", "evaluation-icon-incorrect-iphone6p" };
+			if (MNC.isPhone6) assetNames = new string[] { "evaluation-icon-correct-iphone6", "evaluation-icon-incorrect-iphone6" };
+			if (MNC.isPhone5) assetNames = new string[] { "evaluation-icon-correct-iphone5", "evaluation-icon-incorrect-iphone5" };
+			if (MNC.isPhone4) assetNames = new string[] { "evaluation-icon-correct-iphone4", "evaluation-icon-incorrect-iphone4" };
+			if (MNC.isPad) {
+				assetNames = new string[] { "evaluation-icon-correct-ipad", "evaluation-icon-incorrect-ipad-25" };
+			}
+			if (markEvalImage != null){
+				markEvalImage.Hidden = false;
+				this.choices[btnIndex].AddSubview (markEvalImage);
+				markEvalImage.Image = UIImage.FromFile(assetNames[correct? 0 : 1]);
+				markEvalImage.Frame = new CGRect(choices[btnIndex].Frame.Width -  markEvalImage.Frame.Width/cxod, markEvalImage.Frame.Height + 2 - markEvalImage.Frame.Height/cyod, markEvalImage.Frame.Width, markEvalImage.Frame.Height);
+			} else {
+				markEvalImage = new UIImageView(new CGRect(choices[btnIndex].Frame.Width - 30, 30, 30, 30));
+				markEvalImage.Image = UIImage.FromFile(assetNames[correct? 0 : 1]);
+				this.choices[btnIndex].AddSubview (markEvalImage);
+			}
+		}
+		//  Renders the ui for the quiz layout.
+
+		/// <summary>
+		/// Renders the UI.
+		/// </summary>
+		protected void renderUI (){
+			List<QuestionsPageModel> questionsData = _model.getQuestionsPageModels ();
+			this.choices = new List<UIKit.UIButton> ();
+			for (int i = 0; i < 4; i ++){
+				this.choices.Add (i == 0? this.choice1 : i == 1? this.choice2 : i == 2? this.choice3 : this.choice4);
+				this.choices[i].SetTitle("????", UIControlState.Normal);
+				this.choices[i].UserInteractionEnabled = true;
+				this.choices[i].AddTarget(Answer_TouchUpInside, UIControlEvent.TouchUpInside);
+			}
+			this.showSoundButton (false);
+			this.centerPlace.Image = UIImage.FromFile (_model.getQuestionImage());
+			QuestionsPageModel question = (QuestionsPageModel)this._model.getActiveModel ();
+			labelAnswer.Text = "";
+			String[] aps = question.getQuestion().Split (' ');
+			this.labelFirst.Text = aps[0].Trim();
+			this.labelSecond.Text = aps[2].Trim();
+			if (this.circleCorrectAnswer != null) {
+				RemoveViewFromParent (this.circleCorrectAnswer, true);
+			}
+			this.renderSoundButton ();
+			this.labelFirst.TextColor = B.LTGRAY;
+			this.labelSecond.TextColor = B.LTGRAY;
+			this.renderInfoBar ();
+			for (int i = 0; i < 4; i ++){
+				this.choices[i].SetTitle( "" + question.getAnswer((int)NetworkManager.SELECTED_COURSE) [i], UIControlState.Normal );
+			}
+		}
+
+		protected void renderSoundButton (){
+			this.btnSound.BringSubviewToFront (this.View);
+			this.btnSound.AddTarget(BtnSound_TouchUpInside, UIControlEvent.TouchUpInside);
+		}
+
+		protected void showSoundButton (Boolean on){
+			QuestionsPageModel qpm = (QuestionsPageModel)this._model.getActiveModel ();
+			if (on && (qpm.getMonDigit() == 4 && qpm.getTueDigit() == 4 && qpm.getSunDigit() <= 2)){ return; }
+			if (!on && qpm.getMonDigit() == 4 && qpm.getTueDigit() == 4 && qpm.getSunDigit() <= 2){ on = true; }
+			this.btnSound.Hidden = !on;
+		}
+
+		protected void renderInfoBar (){
+			L.I("Dots", "renderInfoBar");
+			QuestionsPageModel question = (QuestionsPageModel)this._model.getActiveModel ();
+			this.userName.Text = NetworkManager.USER_SOURCE.getUser().getFirstName();
+			this.closeButton.AddTarget (CloseButton_TouchUpInside, UIControlEvent.TouchUpInside);
+			if (this.circleCorrectAnswer != null){
+				RemoveViewFromParent (this.circleCorrectAnswer, true);
+			}
+			if (this.markEvalImage != null){
+				RemoveViewFromParent (this.markEvalImage, true);
+			}
+			if (!this.nextClicked) {
+				this.nextButton.TouchUpInside += this.NextButton_TouchUpInside;
+			}
+		}
+
+
+		#endregion
+		#region Controllers
+
+		// MARK: Events: Next Button Clicked - Or - Timeout ------------------------------------------ //
+
+		/// <summary>
+		/// Handles the Next Button (nextButton) click event.
+		/// </summary>
+		/// <param name="sender">Sender.</param>
+		/// <param name="e">Arguments.</param>
+		private void NextButton_TouchUpInside(Object sender, EventArgs e){
+
+			Debug.WriteLine("Clicked Next");
+			if (!this.nextClicked) {
+				this.performNextClick ();
+			}
+		}
+
+		/// <summary>
+		/// Performs the next click.
+		/// </summary>
+		protected void performNextClick (){
+			this.nextClicked = true;
+			this.labelAnswer.Text = "";
+			QuestionsPageModel ogSelectedQuestion = (QuestionsPageModel) this._model.getActiveModel();
+			Console.Write ("Attempt total time: ");
+			Console.Write (_endMillisec - _startMillisec);
+			if (NetworkManager.DEVELOPMENT_MODE_SHORT_TIMER) {
+				Console.WriteLine (" milliseconds.");
+			} else {
+				Console.WriteLine (" seconds.");
+			}
+			this.nextButton.RemoveTarget (this, new ObjCRuntime.Selector ("NextButton_TouchUpInside"), UIControlEvent.TouchUpInside);
+
+			if (this.nextButton != null) {
+
+				NextClick (this, new EventData(){wasHandled=false});
+				if (NetworkManager.USER_SOURCE.getQuizStatus () == QuizPageModel.STATUS_COMPLETED) {
+					this.userName.Text = "";
+
+					// Notify parent...for event state...
+					Console.WriteLine ("Notify parent... for event state...");
+					NetworkManager.showing_development_display_visual = false;
+
+					// Completed: so show popup
+					this.QuizReady (this, new EventData(){wasHandled=false});
+
+				} else {
+
+					// Event is thrown to clear the graphics and prepare for next question.
+					this.QuestionDisposedOf (this, new EventData(){wasHandled=false});
+				}
+				this.nextButton.RemoveTarget (this, new ObjCRuntime.Selector ("NextButton_TouchUpInside"), UIControlEvent.TouchUpInside);
+			}
+		}
+
+		/// <summary>
+		/// Answers the question clicked button
+		/// </summary>
+		/// <param name="choice">Choice.</param>
+		protected void answerQuestion(int choice){
+			if(NetworkManager.USER_SOURCE.getQuizStatus () == QuizPageModel.STATUS_WAITING) {
+				QuestionsPageModel question = (QuestionsPageModel)_model.getActiveModel ();
+				if (choice < 4){
+					_model.markQuestionClick(choice);
+					this.choices[choice].Highlighted = true;
+					this.answerClicked = true;
+				}
+				if (_model.checkQuestionCorrect()) {
+					this.answerClicked = false;
+					this.labelAnswer.Text = "Correct! Looking good!";
+					this.circleCorrectAnswer = new UIImageView ( new CGRect (this.choices [choice].Frame.X - 30, this.choices [choice].Frame.Y - 30, this.choices [choice].Frame.Width + 10, this.choices [choice].Frame.Height + 10));
+					this.View.InsertSubview (this.circleCorrectAnswer, new nint (1));
+					this.circleCorrectAnswer.Image = UIImage.FromFile ("circle-correctanswer" + (MNC.isPad ? "-ipad" : (MNC.isPhone6 ? "-iphone6" : (MNC.isPhone5 ? "-iphone5" : (MNC.isPhone4 ? "-iphone4" : "")))));
+					this.View.SetNeedsDisplay();
+					if (this.choices[choice].TitleLabel != null) this.choices [choice].TitleLabel.Text = question.getAnswer () [choice];
+					this.userName.Enabled = false;
+					this.nextButton.Hidden = false;
+					this.markEvalImage = new UIImageView (new CGRect (this.choices [choice].Frame.Width - 30, 30, 30, 30));
+					this.markEvalImage.Image = UIImage.FromFile ("evaluation-icon-correct");
+					this.choices [choice].AddSubview (this.markEvalImage);
+					try {
+						foreach (UIButton btn in choices){
+							btn.TouchUpInside -= Answer_TouchUpInside;
+						}
+					} catch(Exception ex){
+						
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Handles the button touch up inside.
+		/// </summary>
+		/// <param name="sender">Sender.</param>
+		/// <param name="e">The alpha component.</param>
+		private void Answer_TouchUpInside(Object sender, EventArgs e){
+			Debug.WriteLine("Answer_TouchUpInside");
+			int choice = choices.IndexOf ((UIButton)sender);
+			answerQuestion (choice);
+		}
+
+		private void BtnSound_TouchUpInside(Object sender, EventArgs e){
+			Debug.WriteLine("Clicked BtnSound_TouchUpInside");
+			UIAlertView alert = new UIAlertView () { 
+				Title = "Title", 
+				Message = "Alert Box Message" 
+			};
+			alert.AddButton ("OK");
+			alert.Show ();
+		}
+
+		private void CloseButton_TouchUpInside(Object sender, EventArgs e){
+			Debug.WriteLine("\n\nCloseButton_TouchUpInside");
+			Debug.WriteLine("QuestionsController 'CloseButton_TouchUpInside' - Activated");
+			UIAlertController ok = UIAlertController.Create ("提醒",
+				"未完成作业,强行退出会扣成绩.",
+				UIAlertControllerStyle.Alert);
+			ok.AddAction (UIAlertAction.Create ("再答一会", UIAlertActionStyle.Default, null));
+			ok.AddAction (UIAlertAction.Create ("强行退出", UIAlertActionStyle.Default, action=>{
+				this.cancelTestYes();
+			}));
+			PresentViewController(ok, true, null);
+		}
+
+		protected override void cancelTestYes()
+		{
+			base.cancelTestYes();
+			if (CancelTest != null) {
+				// Implies that they really don't want the popup
+				CancelTest (this, new EventData () { wasHandled = false });
+			}
+			base.state = "transition";
+		}
+		#endregion
+
+		#region Interface_Builder_Designer_Outlets
+
+
+		[Outlet]
+		[GeneratedCodeAttribute ("iOS Designer", "1.0")]
+		UIButton btnSound { get; set; }
+
+		[Outlet]
+		[GeneratedCodeAttribute ("iOS Designer", "1.0")]
+		UIImageView centerPlace { get; set; }
+
+		[Outlet]
+		[GeneratedCodeAttribute ("iOS Designer", "1.0")]
+		UIButton choice1 { get; set; }
+
+		[Outlet]
+		[GeneratedCodeAttribute ("iOS Designer", "1.0")]
+		UIButton choice2 { get; set; }
+
+		[Outlet]
+		[GeneratedCodeAttribute ("iOS Designer", "1.0")]
+		UIButton choice3 { get; set; }
+
+		[Outlet]
+		[GeneratedCodeAttribute ("iOS Designer", "1.0")]
+		UIButton choice4 { get; set; }
+
+		[Outlet]
+		[GeneratedCodeAttribute ("iOS Designer", "1.0")]
+		UIButton closeButton { get; set; }
+
+		[Outlet]
+		[GeneratedCodeAttribute ("iOS Designer", "1.0")]
+		UILabel labelAnswer { get; set; }
+
+		[Outlet]
+		[GeneratedCodeAttribute ("iOS Designer", "1.0")]
+		UILabel labelFirst { get; set; }
+
+		[Outlet]
+		[GeneratedCodeAttribute ("iOS Designer", "1.0")]
+		UILabel labelSecond { get; set; }
+
+		[Outlet]
+		[GeneratedCodeAttribute ("iOS Designer", "1.0")]
+		UIButton nextButton { get; set; }
+
+		[Outlet]
+		[GeneratedCodeAttribute ("iOS Designer", "1.0")]
+		UILabel userName { get; set; }
+
+		void ReleaseDesignerOutlets ()
+		{
+			if (btnSound != null) {
+				btnSound.Dispose ();
+				btnSound = null;
+			}
+
+			if (centerPlace != null) {
+				centerPlace.Dispose ();
+				centerPlace = null;
+			}
+
+			if (choice1 != null) {
+				choice1.Dispose ();
+				choice1 = null;
+			}
+
+			if (choice2 != null) {
+				choice2.Dispose ();
+				choice2 = null;
+			}
+
+			if (choice3 != null) {
+				choice3.Dispose ();
+				choice3 = null;
+			}
+
+			if (choice4 != null) {
+				choice4.Dispose ();
+				choice4 = null;
+			}
+
+			if (closeButton != null) {
+				closeButton.Dispose ();
+				closeButton = null;
+			}
+
+			if (labelAnswer != null) {
+				labelAnswer.Dispose ();
+				labelAnswer = null;
+			}
+
+			if (labelFirst != null) {
+				labelFirst.Dispose ();
+				labelFirst = null;
+			}
+
+			if (labelSecond != null) {
+				labelSecond.Dispose ();
+				labelSecond = null;
+			}
+
+			if (nextButton != null) {
+				nextButton.Dispose ();
+				nextButton = null;
+			}
+
+			if (userName != null) {
+				userName.Dispose ();
+				userName = null;
+			}
+		}
+
+
+		#endregion
+
+
+	}
+}

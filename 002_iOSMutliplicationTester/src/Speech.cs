@@ -1,0 +1,78 @@
+using System;
+
+using AVFoundation;
+using Foundation;
+
+namespace iOSMutliplicationTester
+{
+    /// <summary>
+    /// Reads equations aloud in US English at half volume, using a new synthesizer for each
+    /// utterance.
+    /// </summary>
+    public class Speech
+    {
+        #region vars
+
+        protected static Speech instance;
+
+        #endregion
+
+        #region constructors
+
+        public Speech()
+        {
+
+        }
+
+        #endregion
+
+        #region methods
+
+        public void speakEquation(Int32 first, Int32 second)
+        {
+            // For example, 3 and 4 give "3 times 4".
+            String fs = first.ToString() + " times " + second;
+
+            this.speak(fs);
+        }
+
+        public void speak(String text)
+        {
+            try
+            {
+                var speechUtterance = new AVSpeechUtterance(text)
+                {
+                    Rate = AVSpeechUtterance.DefaultSpeechRate,
+                    Voice = AVSpeechSynthesisVoice.FromLanguage("en-US"),
+                    Volume = 0.50f
+                };
+
+                var myUnspeakableJoy = new AVSpeechSynthesizer();
+                myUnspeakableJoy.SpeakUtterance(speechUtterance);
+
+
+                // The handler is attached after speaking starts; when the utterance ends it
+                // unsubscribes the synthesizer and disposes it.
+                myUnspeakableJoy.DidFinishSpeechUtterance += SpeechSynthesizer_DidFinishSpeechUtterance;
+            }
+            catch(Exception ex)
+            {
+                System.Diagnostics.Debug.WriteLine("Speech error: " + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// The sender is the synthesizer that finished, so each instance cleans up only itself.
+        /// </summary>
+        private void SpeechSynthesizer_DidFinishSpeechUtterance(object sender, AVSpeechSynthesizerUteranceEventArgs e)
+        {
+            var myUnspeakableJoy = (AVSpeechSynthesizer)sender;
+
+            // unsubscribe then dispose
+            myUnspeakableJoy.DidFinishSpeechUtterance -= SpeechSynthesizer_DidFinishSpeechUtterance;
+            myUnspeakableJoy.Dispose();
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,189 @@
+using System;
+using System.Collections.Generic;
+
+using CoreFoundation;
+using Foundation;
+using UIKit;
+
+using iOSMutliplicationTester.Utilities;
+
+namespace iOSMutliplicationTester
+{
+    public partial class TestDataGenerator
+    {
+        #region CONSTANTS
+
+        /// <summary>
+        /// Compile-time switch for builds that generate simulated test data.
+        /// </summary>
+        public const Boolean MAKE_TEST_DATA_BUILD = false;
+
+        #endregion
+
+        #region vars
+
+        private static TestDataGenerator sharedInstance;
+
+        protected Int32 testCount;
+        protected Int32 testIndex;
+        protected String status;
+        protected List<Boolean> corrects;
+        protected List<DateTime> simulatedDates;
+        protected NSTimer secondsCounter;
+
+        #endregion
+
+        #region events
+
+        public event EventHandler<EventData> TestUpdateEvent;
+
+        #endregion
+
+        #region constructors
+
+        public TestDataGenerator()
+        {
+
+        }
+
+        #endregion
+
+        #region properties
+
+        public static TestDataGenerator instance
+        {
+            get { return sharedInstance; }
+            set { sharedInstance = value; }
+        }
+
+        #endregion
+
+        #region helpers
+
+        protected void updateTimerDisplay()
+        {
+        }
+
+        #endregion
+
+        #region methods
+
+        /// <summary>
+        /// Sets up the shared instance to simulate 82 tests, starting from index 0 with empty date
+        /// and result lists, and starts the first test model.
+        /// </summary>
+        public static void create()
+        {
+            instance = new TestDataGenerator();
+            instance.testCount = 82;
+            instance.testIndex = 0;
+            instance.simulatedDates = new List<DateTime>();
+            instance.corrects = new List<Boolean>();
+
+			var model = new Models.TestModel();
+
+			model.QuizDataReady += instance.Model_QuizDataReady;
+
+			model.startTest();
+		}
+
+		protected void nextTest()
+		{
+			var model = new Models.TestModel();
+
+			model.QuizDataReady += Model_QuizDataReady;
+
+			model.startTest();
+		}
+
+		private void Model_QuizDataReady(object sender, EventData e)
+		{
+			var data = (EventDataObject<String>)e;
+
+			status = data.val;
+
+			// An empty status means the quiz data is finished, so saving starts; a non-empty
+			// status only reports progress.
+			if (String.IsNullOrEmpty(status))
+			{
+				// Get the shared instance of NSProcessInfo
+				NSProcessInfo pInfo = NSProcessInfo.ProcessInfo;
+
+				// keep the app from being terminated while the data is saved
+				pInfo.DisableAutomaticTermination("Disconnect");
+
+				// MAKE TEST DATA
+				nint taskID = 0;
+				// The expiration handler ends the task and turns automatic termination back on, so
+				// both are undone if the system runs out of background time.
+				taskID = UIApplication.SharedApplication.BeginBackgroundTask((() =>
+						{
+					// End the task so the system doesn't kill the app
+
+					UIApplication.SharedApplication.EndBackgroundTask(taskID);
+
+					//Allow for normal termination.
+					pInfo.EnableAutomaticTermination("Disconnect");
+				}));
+
+				//Run the task asynchronously
+				DispatchQueue.DefaultGlobalQueue.DispatchAsync(() =>
+				{
+					TestModel.instance.saveTestData();
+
+                    instance.simulateQuestion();
+                });
+
+            }
+			else
+			{
+				if (TestUpdateEvent != null)
+				{
+					System.Console.WriteLine("testdata generator event here");
+
+					// testIndex is zero-based, so it is shown plus one, for example "1 of 82".
+					var data1 = EventDataFactory.updateTestDataStatus("" + (testIndex + 1) + " of " + instance.testCount);
+
+					TestUpdateEvent(this, data1);
+				}
+			}
+		}
+
+		private void Model_TestSaved(object sender, EventData e)
+		{
+			if (TestUpdateEvent != null)
+			{
+				var data1 = EventDataFactory.updateTestDataStatus(""); // test saved but we are done
+
+				TestUpdateEvent(this, data1);
+			}
+		}
+
+		protected void simulateQuestion()
+		{
+			if (TestUpdateEvent != null)
+			{
+				var data1 = EventDataFactory.updateTestDataStatus("" + (testIndex + 1) + " of " + instance.testCount);
+
+				TestUpdateEvent(this, data1);
+			}
+
+            instance.StartBackgroundTask();
+
+            // One second is 1 * 1,000,000,000 nanoseconds; continueQuiz runs once on the global
+            // queue after that delay.
+            DispatchQueue.DefaultGlobalQueue.DispatchAfter(new DispatchTime(DispatchTime.Now, (long)(1 * 1000000000)), () => { this.continueQuiz(); }); 
+        }
+
+		protected void continueQuiz()
+		{
+			if (TestUpdateEvent != null)
+			{
+				var data1 = EventDataFactory.updateTestDataStatus(""); // test saved but we are done
+
+				TestUpdateEvent(this, data1);
+			}
+		}
+        #endregion
+    }
+}

@@ -1,0 +1,315 @@
+using System;
+using System.CodeDom.Compiler;
+using Foundation;
+using UIKit;
+
+using iOSMutliplicationTester.ViewControllers;
+using iOSMutliplicationTester.Base;
+using iOSMutliplicationTester.Models.Pages;
+using iOSMutliplicationTester.Data;
+using Plugin.Share;
+using Plugin.Share.Abstractions;
+
+namespace iOSMutliplicationTester
+{
+    [Register("ViewController")]
+    public class ViewController : UIViewController
+    {
+        #region vars
+
+        protected StartPageModel startPageModel;
+        protected SettingsController settingsPage;
+        protected ErrorCountController errorCountsPage;
+        protected SwitchUserController switchUserPage;
+        protected AdvancedSettings advancedSettings;
+        protected QuizController quizPage;
+        protected bool showSharePopup;
+        protected NSTimer waitForUserInfo;
+
+        #endregion
+
+        #region constructors
+
+        public ViewController (IntPtr handle) : base (handle)
+        {
+        }
+
+        #endregion
+
+        #region event handlers
+
+        public override void ViewDidLoad ()
+        {
+            base.ViewDidLoad ();
+
+            startPageModel = new StartPageModel();
+
+			UIImageView background = (UIImageView)View.ViewWithTag(ControlsHelper.TAG_BACKGROUND_IMAGE);
+			ControlsHelper.initializeStackView(ref background);
+			ControlsHelper.instance.DeviceRotated += (sender, e) =>
+			{
+				UIImageView background1 = (UIImageView)View.ViewWithTag(ControlsHelper.TAG_BACKGROUND_IMAGE);
+				ControlsHelper.initializeStackView(ref background1);
+			};
+
+			adjustUIForUser();
+
+            TestDataGenerator.instance.TestUpdateEvent += TestGenerator_TestUpdateEvent;
+		}
+
+		public override void ViewDidAppear(bool animated)
+		{
+			base.ViewDidAppear(animated);
+		}
+
+		protected void adjustUIForUser ()
+		{
+			if (String.IsNullOrEmpty(settingsData.instance.userName))
+				userName.Text = "";
+			else
+				userName.Text = AppSettings.individualInstance.userName;
+		}
+
+		private void TestGenerator_TestUpdateEvent(object sender, EventData e)
+		{
+			// display on screen
+			if (e.focusOn() == EventDataEnum.focus.updateStatus)
+			{
+				UILabel test = (UILabel)this.View.ViewWithTag(ControlsHelper.TAG_MAIN_DISPLAY);
+				test.Text = "Test " + TestDataGenerator.instance.getStatus();
+			}
+		}
+
+		protected void displayRatingAlert ()
+		{
+			var alert = UIAlertController.Create("Rate iOS", "Help others know iOS is brain exercise.  They should download it too.", UIAlertControllerStyle.Alert);
+
+			alert.AddAction(UIAlertAction.Create("Don\'t Show Again", UIAlertActionStyle.Default, (action) =>
+			{
+				AppSettings.individualInstance.neverAskToRate = true;
+
+				this.showSharePopup = true;
+			}));
+
+			alert.AddAction(UIAlertAction.Create("Later", UIAlertActionStyle.Default, (action) =>
+			{
+				this.showSharePopup = true;
+			}));
+
+			alert.AddAction(UIAlertAction.Create("Rate", UIAlertActionStyle.Default, (action) =>
+			{
+				AppSettings.individualInstance.neverAskToRate = true;
+				UIApplication.SharedApplication.OpenUrl(new NSUrl("itms://itunes.apple.com/us/app/ilovemathtimes/idYOUR_APP_ID?ls=1&mt=8&action=write-review"));
+
+				this.showSharePopup = true;
+			}));
+
+			PresentViewController(alert, true, null);
+		}
+
+		public override void DidReceiveMemoryWarning ()
+		{
+			base.DidReceiveMemoryWarning();
+		}
+
+		private void ButtonErrorCount_TouchUpInside(object sender, EventArgs e)
+		{
+			this.startPageModel.processErrorCountsClick();
+
+            this.errorCountsPage = new ErrorCountController("ErrorCountController");
+
+            this.errorCountsPage.ReturnClick += ErrorCountsPage_ReturnClick;
+            this.errorCountsPage.ErrorCountsTestClick += ErrorCountsPage_ErrorCountsTestClick;
+            this.errorCountsPage.ViewRemoved += ErrorCountsPage_ViewRemoved;
+
+
+            NavigationController.PushViewController(this.errorCountsPage, false);
+        }
+
+        private void ErrorCountsPage_ReturnClick(object sender, EventData e)
+        {
+            ViewController control = (ViewController)NavigationController.ViewControllers[0];
+
+            control.NavigationController.PopViewController(false);
+
+            NavigationController.PopViewController(false);
+        }
+
+        private void ErrorCountsPage_ErrorCountsTestClick(object sender, EventData e)
+        {
+            EventDataObject<int> data = (EventDataObject<int>)e;
+
+
+            this.quizPage = (QuizController)this.Storyboard.InstantiateViewController("QuizController");
+
+            this.quizPage.ErrorCount = data.val;
+
+            NavigationController.PushViewController(this.quizPage, false);
+        }
+
+        private void ErrorCountsPage_ViewRemoved(object sender, EventData e)
+        {
+            this.errorCountsPage.ReturnClick -= ErrorCountsPage_ReturnClick;
+            this.errorCountsPage.ErrorCountsTestClick -= ErrorCountsPage_ErrorCountsTestClick;
+            this.errorCountsPage.ViewRemoved -= ErrorCountsPage_ViewRemoved;
+        }
+
+        private void ButtonStart_TouchUpInside(object sender, EventArgs e)
+        {
+            this.gotoQuiz();
+        }
+
+        protected void gotoQuiz ()
+		{ 
+			this.quizPage = (QuizController)this.Storyboard.InstantiateViewController("QuizController");
+
+			NavigationController.PushViewController(this.quizPage, false);
+        }
+
+        private void ButtonSwitchUser_TouchUpInside(object sender, EventArgs e)
+		{
+            this.startPageModel.processSwitchUserClick();
+
+			// go to new page
+			this.switchUserPage = new SwitchUserController("SwitchUserController");
+			this.switchUserPage.ReturnClick += SwitchUserPage_ReturnClick;
+
+			NavigationController.PushViewController(this.switchUserPage, false);
+        }
+
+        private void SwitchUserPage_ReturnClick(object sender, EventData e)
+        {
+			ViewController control = (ViewController)NavigationController.ViewControllers[0];
+
+            control.NavigationController.PopViewController(false);
+
+            NavigationController.PopViewController(false);
+        }
+
+        private void ButtonSettings_TouchUpInside(object sender, EventArgs e)
+		{
+            this.startPageModel.processSettingsClick();
+
+            // go to new page
+            this.settingsPage = new SettingsController("SettingsController");
+            this.settingsPage.ReturnClick += SettingsPage_ReturnClick;
+
+            NavigationController.PushViewController(this.settingsPage, false);
+        }
+
+        private void SettingsPage_ReturnClick(object sender, EventData e)
+        {
+            ViewController control = (ViewController)NavigationController.ViewControllers[0];
+
+            control.NavigationController.PopViewController(false);
+
+            NavigationController.PopViewController(false);
+        }
+
+        private void ButtonData_TouchUpInside(object sender, EventArgs e)
+        {
+            this.advancedSettings = new AdvancedSettings("AdvancedSettings");
+            this.advancedSettings.ReturnClick += AdvancedSettings_ReturnClick;
+            
+            NavigationController.PushViewController(this.advancedSettings, false);
+        }
+
+        private void AdvancedSettings_ReturnClick(object sender, EventData e)
+        {
+            ViewController control = (ViewController)NavigationController.ViewControllers[0];
+
+            control.NavigationController.PopViewController(false);
+
+            NavigationController.PopViewController(false);
+        }
+
+        private void ReleaseDesignerOutlets()
+        {
+            if (this.backgroundImage != null) {
+                this.backgroundImage.Dispose ();
+                this.backgroundImage = null;
+            }
+            if (this.buttonData != null) {
+                this.buttonData.Dispose ();
+                this.buttonData = null;
+            }
+            if (this.buttonErrorCount != null) {
+                this.buttonErrorCount.Dispose ();
+                this.buttonErrorCount = null;
+            }
+            if (this.buttonHistory != null) {
+                this.buttonHistory.Dispose ();
+                this.buttonHistory = null;
+            }
+            if (this.buttonSettings != null) {
+                this.buttonSettings.Dispose ();
+                this.buttonSettings = null;
+            }
+            if (this.buttonStart != null) {
+                this.buttonStart.Dispose ();
+                this.buttonStart = null;
+            }
+            if (this.buttonSwitchUser != null) {
+                this.buttonSwitchUser.Dispose ();
+                this.buttonSwitchUser = null;
+            }
+            if (this.title != null) {
+                this.title.Dispose ();
+                this.title = null;
+            }
+            if (this.userName != null) {
+                this.userName.Dispose ();
+                this.userName = null;
+            }
+        }
+
+        #endregion
+
+		#region UI components
+
+		[Outlet]
+		[GeneratedCodeAttribute ("iOS Designer", "1.0")]
+		private UIImageView backgroundImage { get; set; }
+
+
+		[Outlet]
+		[GeneratedCodeAttribute ("iOS Designer", "1.0")]
+		private UIButton buttonData { get; set; }
+
+
+		[Outlet]
+		[GeneratedCodeAttribute ("iOS Designer", "1.0")]
+		private UIButton buttonErrorCount { get; set; }
+
+
+		[Outlet]
+		[GeneratedCodeAttribute ("iOS Designer", "1.0")]
+		private UIButton buttonHistory { get; set; }
+
+
+		[Outlet]
+		[GeneratedCodeAttribute ("iOS Designer", "1.0")]
+		private UIButton buttonSettings { get; set; }
+
+
+		[Outlet]
+		[GeneratedCodeAttribute ("iOS Designer", "1.0")]
+		private UIButton buttonStart { get; set; }
+
+
+		[Outlet]
+		[GeneratedCodeAttribute ("iOS Designer", "1.0")]
+		private UIButton buttonSwitchUser { get; set; }
+
+
+		[Outlet]
+		[GeneratedCodeAttribute ("iOS Designer", "1.0")]
+		private UILabel title { get; set; }
+
+
+		[Outlet]
+		[GeneratedCodeAttribute ("iOS Designer", "1.0")]
+		private UILabel userName { get; set; }
+		#endregion
+	}
+}
