@@ -85,6 +85,8 @@ public sealed class Base32 : ISerializable
         Format = format;
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
+    public override string ToString() => Value;
+    [MethodImpl(MethodImplOptions.NoInlining)]
     void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
     {
         // Only the bytes are stored; the text is recomputed on load.
