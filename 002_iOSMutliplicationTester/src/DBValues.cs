@@ -23,6 +23,10 @@ namespace iOSMutliplicationTester
 		public const string ENTRY_MULTIPLE_CHOICE = "ENTRY_MULTIPLE_CHOICE";
 		public const string ENTRY_TYPING = "ENTRY_TYPING";
 		public const string DEVICE_DATA_ID = "DATA_ID";
+		/// <summary>
+		/// How many questions a test asks, for each user.
+		/// </summary>
+		public const string QUESTION_COUNT = "QUESTION_COUNT";
 
 	}
 

@@ -55,26 +55,59 @@ namespace iOSMutliplicationTester
             }
         }
 
+        /// <summary>
+        /// The home page's name for TestClick.
+        /// </summary>
+        public event EventHandler<EventData> ErrorCountsTestClick
+        {
+            add { TestClick += value; }
+            remove { TestClick -= value; }
+        }
+
         public ErrorCountsPageModel model { set { _model = value; } }
 
         public ErrorCountController(nint handle) : base(handle)
         {
         }
 
+        public ErrorCountController(string nibName) : base(nibName, null)
+        {
+        }
+
+        /// <summary>
+        /// The test is offered once enough questions have been missed.
+        /// </summary>
         public override void ViewDidLoad()
         {
+            buttonTest.TouchUpInside += ButtonTest_TouchUpInside;
+            buttonBack.TouchUpInside += ButtonBack_TouchUpInside;
+            userName.Text = _model.user.userName;
+            buttonTest.Enabled = _model.allQuestionsWrongCount >= Settings.MIN_ERROR_COUNTS_FOR_TEST;
+            ErrorCountTableView.Source = new ErrorCountTableViewSource(_model.errorCountGroups);
         }
 
+        /// <summary>
+        /// Only leaving for good removes the page; a test pushed on top does not.
+        /// </summary>
         public override void ViewDidDisappear(bool animated)
         {
+            if (IsMovingFromParentViewController)
+            {
+                viewRemoved?.Invoke(this, new EventData());
+            }
         }
 
+        /// <summary>
+        /// A test of every missed question, most missed first.
+        /// </summary>
         private void ButtonTest_TouchUpInside(object sender, EventArgs e)
         {
+            testClick?.Invoke(this, EventDataFactory.errorCountTest(1));
         }
 
         private void ButtonBack_TouchUpInside(object sender, EventArgs e)
         {
+            returnClick?.Invoke(this, new EventData());
         }
 
         [Outlet]

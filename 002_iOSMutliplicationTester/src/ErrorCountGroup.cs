@@ -10,17 +10,27 @@ namespace iOSMutliplicationTester
 
 		public string Key
 		{
+			get {
+				return _key;
+			}
 			set
 			{
 				this._key = value;
 			}
 		}
 
-		/// <summary>
-		/// Items and key are ignored here; the group starts empty.
-		/// </summary>
 		public ErrorCountGroup(string key, List<ErrorCounts> items)
 		{
+			Key = key;
+			AddRange(items);
+		}
+
+		/// <summary>
+		/// How often each question of the group was missed.
+		/// </summary>
+		public int getErrorCount()
+		{
+			return Count == 0 ? 0 : this[0].eventCount;
 		}
 	}
 }

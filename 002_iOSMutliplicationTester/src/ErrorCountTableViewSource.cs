@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 using Foundation;
 using UIKit;
@@ -30,6 +31,29 @@ namespace iOSMutliplicationTester
         #endregion
 
         #region methods
+
+        public override nint RowsInSection (UITableView tableView, nint section)
+        {
+            return errorCountsGrouped.Count;
+        }
+
+        public override string TitleForHeader (UITableView tableView, nint section)
+        {
+            return errorCountsGrouped.Count == 0 ? "No questions missed yet." : Settings.PAGE_ERROR_COUNT_DESCRIPTION;
+        }
+
+        /// <summary>
+        /// A row is one group: how often its questions were missed, and the questions.
+        /// </summary>
+        public override UITableViewCell GetCell (UITableView tableView, NSIndexPath indexPath)
+        {
+            var group = errorCountsGrouped[indexPath.Row];
+            var cell = tableView.DequeueReusableCell ("ErrorCountCell") ?? new UITableViewCell (UITableViewCellStyle.Subtitle, "ErrorCountCell");
+
+            cell.TextLabel.Text = group.Key;
+            cell.DetailTextLabel.Text = string.Join (", ", group.Select (c => c.firstMultiplier + " x " + c.secondMultiplier));
+            return cell;
+        }
 
         public override void RowSelected (UITableView tableView, NSIndexPath indexPath)
         {

@@ -26,24 +26,36 @@ namespace iOSMutliplicationTester
 		/// </summary>
 		[PrimaryKey, AutoIncrement]
 		public int ID {
+			get {
+				return _ID;
+			}
 			set {
 				_ID = value;
 			}
 		}
 
 		public int firstMultiplier {
+			get {
+				return _firstMultiplier;
+			}
 			set {
 				_firstMultiplier = value;
 			}
 		}
 
 		public int secondMultiplier {
+			get {
+				return _secondMultiplier;
+			}
 			set {
 				_secondMultiplier = value;
 			}
 		}
 
 		public int eventCount {
+			get {
+				return _eventCount;
+			}
 			set {
 				_eventCount = value;
 			}
@@ -54,18 +66,27 @@ namespace iOSMutliplicationTester
 		/// </summary>
 		[Ignore]
 		public int answer {
+			get {
+				return _answer;
+			}
 			set {
 				_answer = value;
 			}
 		}
 
 		public string misc {
+			get {
+				return _misc;
+			}
 			set {
 				_misc = value;
 			}
 		}
 
 		public int userID {
+			get {
+				return _userID;
+			}
 			set {
 				_userID = value;
 			}

@@ -4,6 +4,7 @@ using UIKit;
 using System.CodeDom.Compiler;
 using iOSMutliplicationTester.Models.Pages;
 using iOSMutliplicationTester.Components;
+using iOSMutliplicationTester.Models.General;
 
 namespace iOSMutliplicationTester
 {
@@ -33,12 +34,35 @@ namespace iOSMutliplicationTester
         {
         }
 
+        public ErrorListController(string nibName) : base(nibName, null)
+        {
+        }
+
         public override void ViewWillAppear(bool animated)
         {
+            TestErrorUserOverrideModel.AnswerOverruled += OverrideModel_AnswerOverruled;
         }
 
         public override void ViewDidLoad()
         {
+            btnBack.TouchUpInside += BtnBack_TouchUpInside;
+            txtErrorListTitle.Text = _model.title;
+            userName.Text = _model.user.userName;
+            ErrorListTableView.Source = new ErrorListTableViewSource(_model.questions);
+        }
+
+        public override void ViewDidDisappear(bool animated)
+        {
+            TestErrorUserOverrideModel.AnswerOverruled -= OverrideModel_AnswerOverruled;
+        }
+
+        /// <summary>
+        /// An answer counted as right is no longer an error.
+        /// </summary>
+        private void OverrideModel_AnswerOverruled(object sender, EventData e)
+        {
+            _model.questions.Remove(((EventDataObject<QuizData>)e).val);
+            ErrorListTableView.ReloadData();
         }
 
         public override void DidReceiveMemoryWarning()
@@ -47,6 +71,7 @@ namespace iOSMutliplicationTester
 
         private void BtnBack_TouchUpInside(object sender, EventArgs e)
         {
+            returnClick?.Invoke(this, new EventData());
         }
 
         [Outlet]

@@ -29,6 +29,24 @@ namespace iOSMutliplicationTester
 
         #region methods
 
+        public override nint RowsInSection (UITableView tableView, nint section)
+        {
+            return errors.Count;
+        }
+
+        /// <summary>
+        /// A row shows the question with the user's answer, and the right answer.
+        /// </summary>
+        public override UITableViewCell GetCell (UITableView tableView, NSIndexPath indexPath)
+        {
+            var question = errors[indexPath.Row];
+            var cell = tableView.DequeueReusableCell ("ErrorListCell") ?? new UITableViewCell (UITableViewCellStyle.Subtitle, "ErrorListCell");
+
+            cell.TextLabel.Text = question.firstMultiplier + " x " + question.secondMultiplier + " = " + question.userAnswer;
+            cell.DetailTextLabel.Text = "right: " + question.answer;
+            return cell;
+        }
+
         /// <summary>
         /// Each row is one wrongly answered question; tapping it opens the override model for that
         /// question, then clears the selection highlight.

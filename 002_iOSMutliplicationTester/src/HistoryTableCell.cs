@@ -10,7 +10,26 @@ namespace iOSMutliplicationTester
 		static HistoryTableCell() {
 		}
 
+		/// <summary>
+		/// The test's number, date and time, duration, right of total, percent, grade, and the marks
+		/// of the tables it used.
+		/// </summary>
 		public void UpdateCell(TestRecord t)	{
+			var display = new TestRowDisplayData();
+			display.createFromTestRecord(t);
+
+			txtID.Text = display.testNumber;
+			txtDate.Text = display.testDate + " " + display.testTime;
+			txtDuration.Text = display.testDuration;
+			txtFraction.Text = display.scoreFraction;
+			txtScore.Text = display.scorePercent;
+			txtGrade.Text = t.grade;
+
+			UILabel[] marks = { m1, m2, m3, m4, m5, m6, m7, m8, m9, m10, m11, m12 };
+			for (int n = 1; n <= marks.Length; n++) {
+				marks[n - 1].Text = "x" + n;
+				marks[n - 1].Hidden = (t.activeMultipliersInt & 1 << (n - 1)) == 0;
+			}
 		}
 
 		[Outlet]

@@ -30,6 +30,27 @@ namespace iOSMutliplicationTester
 		#region methods
 
 		/// <summary>
+		/// One section for each group, one row for each of its tests.
+		/// </summary>
+		public override nint NumberOfSections (UITableView tableView)
+		{
+			return groupedTestHistory.Count;
+		}
+
+		public override nint RowsInSection (UITableView tableView, nint section)
+		{
+			return groupedTestHistory[(int)section].Count;
+		}
+
+		public override UITableViewCell GetCell (UITableView tableView, NSIndexPath indexPath)
+		{
+			var cell = (HistoryTableCell)tableView.DequeueReusableCell ("HistoryTableCell");
+
+			cell.UpdateCell (groupedTestHistory[indexPath.Section][indexPath.Row]);
+			return cell;
+		}
+
+		/// <summary>
 		/// Rows are grouped by section, so every row in a section loads the same start-to-end date
 		/// range.
 		/// </summary>
@@ -38,6 +59,7 @@ namespace iOSMutliplicationTester
 			TestRecordGroup group = groupedTestHistory[indexPath.Section];
 
 			TestModel.instance.getTestDataByDate(group.start, group.end);
+			historyController.detailClick(group[indexPath.Row]);
 		}
 
 
@@ -49,6 +71,7 @@ namespace iOSMutliplicationTester
 			TestRecordGroup group = groupedTestHistory[indexPath.Section];
 
 			TestModel.instance.getTestDataByDate(group.start, group.end);
+			historyController.detailClick(group[indexPath.Row]);
 		}
 
 		#endregion

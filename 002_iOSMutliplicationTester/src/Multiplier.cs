@@ -19,12 +19,18 @@ namespace iOSMutliplicationTester
 		/// </summary>
 		[PrimaryKey]
 		public int ID {
+			get {
+				return _ID;
+			}
 			set {
 				_ID = value;
 			}
 		}
 
 		public bool active {
+			get {
+				return _active;
+			}
 			set {
 				_active = value;
 			}

@@ -81,6 +81,18 @@ namespace iOSMutliplicationTester
 		{
 		}
 
+		public QuestionController (string nibName) : base (nibName, null)
+		{
+		}
+
+		/// <summary>
+		/// Shows the model's question.
+		/// </summary>
+		protected void initObservableData ()
+		{
+			this.renderUI ();
+		}
+
 		public override void ViewWillAppear (bool animated)
 		{
 			base.ViewWillAppear (animated);
@@ -128,13 +140,13 @@ namespace iOSMutliplicationTester
 		}
 
 		public void displayResult (){
-			Results rslts = this._model.getResults();
-			this.labelAnswer.Text = "Correct...almost complete!";
+			QuizData question = this._model.quizData;
+			this.labelAnswer.Text = "Wrong...the answer is " + question.answer;
 			for (int i = 0; i < 4; i ++){
 				choices[i].Enabled = false;
 			}
-			this.showMissedCorrectImage ((int) rslts.getQuestionCorrectAnswers().toIntArray()[0]);
-			this.showEvaluationImage((int) rslts.getQuestionMarked(), (rslts.getQuestionCorrect()> 0));
+			this.showMissedCorrectImage (question.choices.IndexOf (question.answer));
+			this.showEvaluationImage(question.userAnswerIndex, question.correct);
 		}
 
 		public void setTimerText (String txt){
@@ -191,7 +203,6 @@ namespace iOSMutliplicationTester
 		/// Renders the UI.
 		/// </summary>
 		protected void renderUI (){
-			List<QuestionsPageModel> questionsData = _model.getQuestionsPageModels ();
 			this.choices = new List<UIKit.UIButton> ();
 			for (int i = 0; i < 4; i ++){
 				this.choices.Add (i == 0? this.choice1 : i == 1? this.choice2 : i == 2? this.choice3 : this.choice4);
@@ -200,21 +211,21 @@ namespace iOSMutliplicationTester
 				this.choices[i].AddTarget(Answer_TouchUpInside, UIControlEvent.TouchUpInside);
 			}
 			this.showSoundButton (false);
-			this.centerPlace.Image = UIImage.FromFile (_model.getQuestionImage());
-			QuestionsPageModel question = (QuestionsPageModel)this._model.getActiveModel ();
+			this.nextButton.Hidden = true;
+			this.centerPlace.Image = UIImage.FromFile ("question-times");
+			QuizData question = this._model.quizData;
 			labelAnswer.Text = "";
-			String[] aps = question.getQuestion().Split (' ');
-			this.labelFirst.Text = aps[0].Trim();
-			this.labelSecond.Text = aps[2].Trim();
+			this.labelFirst.Text = "" + question.firstMultiplier;
+			this.labelSecond.Text = "" + question.secondMultiplier;
 			if (this.circleCorrectAnswer != null) {
 				RemoveViewFromParent (this.circleCorrectAnswer, true);
 			}
 			this.renderSoundButton ();
-			this.labelFirst.TextColor = B.LTGRAY;
-			this.labelSecond.TextColor = B.LTGRAY;
+			this.labelFirst.TextColor = UIColor.LightGray;
+			this.labelSecond.TextColor = UIColor.LightGray;
 			this.renderInfoBar ();
 			for (int i = 0; i < 4; i ++){
-				this.choices[i].SetTitle( "" + question.getAnswer((int)NetworkManager.SELECTED_COURSE) [i], UIControlState.Normal );
+				this.choices[i].SetTitle( "" + question.choices [i], UIControlState.Normal );
 			}
 		}
 
@@ -224,16 +235,12 @@ namespace iOSMutliplicationTester
 		}
 
 		protected void showSoundButton (Boolean on){
-			QuestionsPageModel qpm = (QuestionsPageModel)this._model.getActiveModel ();
-			if (on && (qpm.getMonDigit() == 4 && qpm.getTueDigit() == 4 && qpm.getSunDigit() <= 2)){ return; }
-			if (!on && qpm.getMonDigit() == 4 && qpm.getTueDigit() == 4 && qpm.getSunDigit() <= 2){ on = true; }
 			this.btnSound.Hidden = !on;
 		}
 
 		protected void renderInfoBar (){
-			L.I("Dots", "renderInfoBar");
-			QuestionsPageModel question = (QuestionsPageModel)this._model.getActiveModel ();
-			this.userName.Text = NetworkManager.USER_SOURCE.getUser().getFirstName();
+			Debug.WriteLine("renderInfoBar");
+			this.userName.Text = this._model.user.userName;
 			this.closeButton.AddTarget (CloseButton_TouchUpInside, UIControlEvent.TouchUpInside);
 			if (this.circleCorrectAnswer != null){
 				RemoveViewFromParent (this.circleCorrectAnswer, true);
@@ -271,25 +278,19 @@ namespace iOSMutliplicationTester
 		protected void performNextClick (){
 			this.nextClicked = true;
 			this.labelAnswer.Text = "";
-			QuestionsPageModel ogSelectedQuestion = (QuestionsPageModel) this._model.getActiveModel();
 			Console.Write ("Attempt total time: ");
 			Console.Write (_endMillisec - _startMillisec);
-			if (NetworkManager.DEVELOPMENT_MODE_SHORT_TIMER) {
-				Console.WriteLine (" milliseconds.");
-			} else {
-				Console.WriteLine (" seconds.");
-			}
+			Console.WriteLine (" milliseconds.");
 			this.nextButton.RemoveTarget (this, new ObjCRuntime.Selector ("NextButton_TouchUpInside"), UIControlEvent.TouchUpInside);
 
 			if (this.nextButton != null) {
 
 				NextClick (this, new EventData(){wasHandled=false});
-				if (NetworkManager.USER_SOURCE.getQuizStatus () == QuizPageModel.STATUS_COMPLETED) {
+				if (this._model.quizData.questionIndex == this._model.totalQuestions - 1) {
 					this.userName.Text = "";
 
 					// Notify parent...for event state...
 					Console.WriteLine ("Notify parent... for event state...");
-					NetworkManager.showing_development_display_visual = false;
 
 					// Completed: so show popup
 					this.QuizReady (this, new EventData(){wasHandled=false});
@@ -308,8 +309,8 @@ namespace iOSMutliplicationTester
 		/// </summary>
 		/// <param name="choice">Choice.</param>
 		protected void answerQuestion(int choice){
-			if(NetworkManager.USER_SOURCE.getQuizStatus () == QuizPageModel.STATUS_WAITING) {
-				QuestionsPageModel question = (QuestionsPageModel)_model.getActiveModel ();
+			if(!this.answerClicked) {
+				QuizData question = this._model.quizData;
 				if (choice < 4){
 					_model.markQuestionClick(choice);
 					this.choices[choice].Highlighted = true;
@@ -322,7 +323,7 @@ namespace iOSMutliplicationTester
 					this.View.InsertSubview (this.circleCorrectAnswer, new nint (1));
 					this.circleCorrectAnswer.Image = UIImage.FromFile ("circle-correctanswer" + (MNC.isPad ? "-ipad" : (MNC.isPhone6 ? "-iphone6" : (MNC.isPhone5 ? "-iphone5" : (MNC.isPhone4 ? "-iphone4" : "")))));
 					this.View.SetNeedsDisplay();
-					if (this.choices[choice].TitleLabel != null) this.choices [choice].TitleLabel.Text = question.getAnswer () [choice];
+					if (this.choices[choice].TitleLabel != null) this.choices [choice].TitleLabel.Text = "" + question.choices [choice];
 					this.userName.Enabled = false;
 					this.nextButton.Hidden = false;
 					this.markEvalImage = new UIImageView (new CGRect (this.choices [choice].Frame.Width - 30, 30, 30, 30));
@@ -335,6 +336,14 @@ namespace iOSMutliplicationTester
 					} catch(Exception ex){
 						
 					}
+				} else {
+					this.displayResult ();
+					this.nextButton.Hidden = false;
+				}
+				this.AnswerClick?.Invoke (this, new EventData () { boolData = _model.checkQuestionCorrect () });
+				// Skipping the feedback of a right answer goes on at once.
+				if (_model.checkQuestionCorrect () && _model.skipCorrect) {
+					this.performNextClick ();
 				}
 			}
 		}
@@ -363,14 +372,7 @@ namespace iOSMutliplicationTester
 		private void CloseButton_TouchUpInside(Object sender, EventArgs e){
 			Debug.WriteLine("\n\nCloseButton_TouchUpInside");
 			Debug.WriteLine("QuestionsController 'CloseButton_TouchUpInside' - Activated");
-			UIAlertController ok = UIAlertController.Create ("提醒",
-				"未完成作业,强行退出会扣成绩.",
-				UIAlertControllerStyle.Alert);
-			ok.AddAction (UIAlertAction.Create ("再答一会", UIAlertActionStyle.Default, null));
-			ok.AddAction (UIAlertAction.Create ("强行退出", UIAlertActionStyle.Default, action=>{
-				this.cancelTestYes();
-			}));
-			PresentViewController(ok, true, null);
+			this.displayCancelTestWarning ();
 		}
 
 		protected override void cancelTestYes()
@@ -380,7 +382,6 @@ namespace iOSMutliplicationTester
 				// Implies that they really don't want the popup
 				CancelTest (this, new EventData () { wasHandled = false });
 			}
-			base.state = "transition";
 		}
 		#endregion
 

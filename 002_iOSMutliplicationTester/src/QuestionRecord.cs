@@ -26,20 +26,20 @@ namespace iOSMutliplicationTester
         /// value.
         /// </summary>
         [SQLite.PrimaryKey, SQLite.AutoIncrement]
-        public int ID { set { _ID = value; } }
-        public long testID { set { _testID = value; } }
+        public int ID { get { return _ID; } set { _ID = value; } }
+        public long testID { get { return _testID; } set { _testID = value; } }
         public void serialize()
         {
         }
         public void deserialize()
         {
         }
-        public int firstMultiplier { set { _firstMultiplier = value; } }
-        public int secondMultiplier { set { _secondMultiplier = value; } }
-        public int userAnswer { set { _userAnswer = value; } }
-        public bool correct { set { _correct = value; } }
-        public long durationMilliSec { set { _durationMilliSec = value; } }
-        public string misc { set { _misc = value; } }
-        public bool isManualEntryQuestion { set { _isManualEntryQuestion = value; } }
+        public int firstMultiplier { get { return _firstMultiplier; } set { _firstMultiplier = value; } }
+        public int secondMultiplier { get { return _secondMultiplier; } set { _secondMultiplier = value; } }
+        public int userAnswer { get { return _userAnswer; } set { _userAnswer = value; } }
+        public bool correct { get { return _correct; } set { _correct = value; } }
+        public long durationMilliSec { get { return _durationMilliSec; } set { _durationMilliSec = value; } }
+        public string misc { get { return _misc; } set { _misc = value; } }
+        public bool isManualEntryQuestion { get { return _isManualEntryQuestion; } set { _isManualEntryQuestion = value; } }
     }
 }

@@ -4,6 +4,7 @@ using Foundation;
 using UIKit;
 
 using iOSMutliplicationTester.Base;
+using iOSMutliplicationTester.Models.Pages;
 using iOSMutliplicationTester.Models.Quiz;
 using iOSMutliplicationTester.ViewControllers;
 
@@ -40,6 +41,11 @@ namespace iOSMutliplicationTester
         {
         }
 
+        /// <summary>
+        /// Above 0, the test asks the questions missed at least this often.
+        /// </summary>
+        public int ErrorCount { get; set; }
+
         #endregion
 
         #region event handlers
@@ -72,6 +78,7 @@ namespace iOSMutliplicationTester
 
             // The test must be created before nextQuestion so the first question controller has
             // data to show.
+            TestModel.instance.options = new QuizOptions() { errorCount = this.ErrorCount };
             TestModel.instance.createNewTest();
             nextQuestion();
         }
@@ -94,15 +101,15 @@ namespace iOSMutliplicationTester
             UILabel runTime = (UILabel)this.View.ViewWithTag(ControlsHelper.TAG_MAIN_DISPLAY);
             
             runTime.Text = TestModel.instance.runningTimeText;
+            runTime.Hidden = !AppSettings.individualInstance.showTimer;
         }
 
         /// <summary>
-        /// useKeypadQuestionController starts false, so the first question is always multiple
-        /// choice; only nextManualEntryQuestion sets it true.
+        /// The next question's own type decides which controller shows it.
         /// </summary>
         protected void nextQuestion ()
         {
-            if (useKeypadQuestionController)
+            if (TestModel.instance.nextIsManualEntry)
             {
                 this.nextManualEntryQuestion();
             }
@@ -131,7 +138,9 @@ namespace iOSMutliplicationTester
 
 			this.useKeypadQuestionController = false;
 
+			this.removeQuestionViews();
 			this.currentQuestion = new QuestionController("QuestionController_MC");
+			this.currentQuestion.model = this.nextPageModel();
 
 			this.currentQuestion.NextClick += CurrentQuestion_NextClick;
 			this.currentQuestion.AnswerClick += CurrentQuestion_AnswerClick;
@@ -139,8 +148,38 @@ namespace iOSMutliplicationTester
 			this.currentQuestion.CancelTest += CurrentQuestion_CancelTest;
 			this.currentQuestion.QuestionDisposedOf += CurrentQuestion_QuestionDisposedOf;	
 
+			this.AddChildViewController(this.currentQuestion);
 			this.View.AddSubview(this.currentQuestion.View);
 		}
+
+        /// <summary>
+        /// The next question's page model; the question is spoken when the user's settings say so.
+        /// </summary>
+        protected QuizPageModel nextPageModel ()
+        {
+            QuizPageModel model = TestModel.instance.getNextPageModel();
+
+            if (model.speakQuestions)
+            {
+                Speech.instance.speakEquation(model.quizData.firstMultiplier, model.quizData.secondMultiplier);
+            }
+            return model;
+        }
+
+        /// <summary>
+        /// Takes the finished question off the screen.
+        /// </summary>
+        protected void removeQuestionViews ()
+        {
+            foreach (UIViewController question in new UIViewController[] { this.currentQuestion, this.currentQuestionKP })
+            {
+                if (question != null)
+                {
+                    question.View.RemoveFromSuperview();
+                    question.RemoveFromParentViewController();
+                }
+            }
+        }
 
         private void CurrentQuestion_CancelTest(object sender, EventData e)
         {
@@ -158,7 +197,7 @@ namespace iOSMutliplicationTester
         {
             counter = counter + 1;
 
-            if (counter < AppSettings.individualInstance.testQuestionCountValue)
+            if (counter < TestModel.instance.testQuestionCountValue)
             {
                 nextQuestion();
             }
@@ -226,6 +265,29 @@ namespace iOSMutliplicationTester
 			{
 				return;
 			}   
+
+			this.playAnswerSound(e.boolData);
+        }
+
+        /// <summary>
+        /// With sound on: the good sound for a right answer, the bad one and a vibration for a wrong one.
+        /// </summary>
+        protected void playAnswerSound (Boolean correct)
+        {
+            if (!AppSettings.individualInstance.sound)
+            {
+                return;
+            }
+
+            if (correct)
+            {
+                SoundPlayer.instance.playCorrectSound();
+            }
+            else
+            {
+                SoundPlayer.instance.playWrongSound();
+                SoundPlayer.instance.vibrate();
+            }
         }
 
         private void CurrentQuestion_QuizReady(object sender, EventData e)
@@ -233,8 +295,7 @@ namespace iOSMutliplicationTester
         }
 
         /// <summary>
-        /// The keypad controller wires only AnswerClick, so it never reaches processNextClick
-        /// through NextClick.
+        /// The keypad controller's events are wired as the multiple-choice controller's are.
         /// </summary>
         protected void nextManualEntryQuestion()
         {
@@ -245,10 +306,15 @@ namespace iOSMutliplicationTester
 
 			this.useKeypadQuestionController = true;
 
+			this.removeQuestionViews();
 			this.currentQuestionKP = new QuestionControllerKeyPad("QuestionController_KP");
+			this.currentQuestionKP.model = this.nextPageModel();
 
 			this.currentQuestionKP.AnswerClick += CurrentQuestionKP_AnswerClick;
+			this.currentQuestionKP.NextClick += CurrentQuestion_NextClick;
+			this.currentQuestionKP.CancelTest += CurrentQuestion_CancelTest;
 
+			this.AddChildViewController(this.currentQuestionKP);
 			this.View.AddSubview(this.currentQuestionKP.View);
 
 			this.updateTimerDisplay();
@@ -256,17 +322,15 @@ namespace iOSMutliplicationTester
 
         private void CurrentQuestionKP_AnswerClick(object sender, EventData e)
         {
+            this.CurrentQuestion_AnswerClick(sender, e);
         }
 
         /// <summary>
-        /// A fresh multiple-choice question is added before the counter advances, and
-        /// processNextClick may then add another question or open the results.
+        /// Back from the error list to the results page.
         /// </summary>
         private void ErrorPage_ReturnClick(object sender, EventData e)
         {
-            this.nextMultipleChoiceQuestion();
-            
-            this.processNextClick();
+            NavigationController.PopViewController(false);
         }
         
         /// <summary>
@@ -275,7 +339,7 @@ namespace iOSMutliplicationTester
         /// </summary>
         protected void showResultsPage ()
         {
-            if (this.counter >= AppSettings.individualInstance.testQuestionCountValue)
+            if (this.counter >= TestModel.instance.testQuestionCountValue)
             {
                 this.secondsCounter.Invalidate();
 
@@ -288,6 +352,8 @@ namespace iOSMutliplicationTester
 
                     TestResult.instance.save(users.Count);
 
+                    TestModel.instance.saveTestData();
+
 					TestDataSynchronizer.instance.submitTestData();
 
                     // Checked on the worker thread, so a second completion returns before a second
@@ -297,9 +363,8 @@ namespace iOSMutliplicationTester
 
                     BeginInvokeOnMainThread(() =>
                     {
-                        TestModel.instance.saveTestData();
-
                         this.resultsPage = new ResultsController("ResultsController");
+                        this.resultsPage.model = TestResult.instance.resultsPageModel;
 
                         this.resultsPage.HomeClick += ResultsPage_HomeClick;
                         this.resultsPage.AgainClick += ResultsPage_AgainClick;
@@ -391,6 +456,7 @@ namespace iOSMutliplicationTester
             
 
             this.errorPage = new ErrorListController("ErrorListController");
+            this.errorPage.model = TestResult.instance.errorsPageModel;
 
             this.errorPage.ReturnClick += ErrorPage_ReturnClick;
 

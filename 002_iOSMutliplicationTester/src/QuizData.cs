@@ -16,23 +16,34 @@ namespace iOSMutliplicationTester
 		int _userAnswer;
 		long _duration;
 		bool _isManualEntryQuestion;
+		int _questionIndex;
 
 		public QuizData ()
 		{
 		}
 
 		public int questionIndex {
+			get {
+				return _questionIndex;
+			}
 			set {
+				_questionIndex = value;
 			}
 		}
 
 		public int firstMultiplier {
+			get {
+				return _firstMultiplier;
+			}
 			set {
 				_firstMultiplier = value;
 			}
 		}
 
 		public int secondMultiplier {
+			get {
+				return _secondMultiplier;
+			}
 			set {
 				_secondMultiplier = value;
 			}
@@ -45,18 +56,27 @@ namespace iOSMutliplicationTester
 		}
 
 		public List<int> choices {
+			get {
+				return _choices;
+			}
 			set {
 				_choices = value;
 			}
 		}
 
 		public int userAnswerIndex {
+			get {
+				return _userAnswerIndex;
+			}
 			set {
 				_userAnswerIndex = value;
 			}
 		}
 
 		public int userAnswer {
+			get {
+				return _userAnswer;
+			}
 			set {
 				_userAnswer = value;
 			}
@@ -73,18 +93,33 @@ namespace iOSMutliplicationTester
 		}
 
 		public long duration {
+			get {
+				return _duration;
+			}
 			set {
 				_duration = value;
 			}
 		}
 
 		public bool isManualEntryQuestion {
+			get {
+				return _isManualEntryQuestion;
+			}
 			set {
 				_isManualEntryQuestion = value;
 			}
 		}
 
+		public bool answered { get; set; }
 
+		/// <summary>
+		/// Set when answered; an overruled wrong answer counts as correct.
+		/// </summary>
+		public bool correct { get; set; }
 
+		/// <summary>
+		/// The ID of the stored QuestionRecord, for a question read back from the database.
+		/// </summary>
+		public int recordID { get; set; }
 	}
 }

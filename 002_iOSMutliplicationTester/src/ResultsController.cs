@@ -7,6 +7,7 @@ using ObjCRuntime;
 using iOSMutliplicationTester.ViewControllers;
 using iOSMutliplicationTester.Models;
 using iOSMutliplicationTester.Models.Pages;
+using iOSMutliplicationTester.Models.Quiz;
 using iOSMutliplicationTester.Tools;
 using Plugin.Share;
 
@@ -24,9 +25,9 @@ namespace iOSMutliplicationTester
 		public event System.EventHandler<EventData> HomeClick;
 
 		/// <summary>
-		/// Occurs when questions click.
+		/// Occurs when errors click.
 		/// </summary>
-		public event System.EventHandler<EventData> QuestionsClick;	
+		public event System.EventHandler<EventData> ErrorsClick;	
 
 		/// <summary>
 		/// Occurs when again click.
@@ -59,12 +60,32 @@ namespace iOSMutliplicationTester
 
         public ResultsController() { }
 
+        public ResultsController(string nibName) : base(nibName, null) { }
+
         /// <summary>
         /// Views the did load.
         /// </summary>
         public override void ViewDidLoad()
         {
             base.ViewDidLoad();
+
+            this.bHome.TouchUpInside += BHome_TouchUpInside;
+            this.bQuestions.TouchUpInside += BErrors_TouchUpInside;
+            this.bAgain.TouchUpInside += BAgain_TouchUpInside;
+            this.bShare.TouchUpInside += BShare_TouchUpInside;
+
+            this.percentScore = (int)Math.Round(this.homeResultsModel.score);
+            this.txtQuestions.Text = "" + this.homeResultsModel.totalQuestions;
+            this.txtRight.Text = "" + this.homeResultsModel.correct;
+            this.txtWrong.Text = "" + this.homeResultsModel.wrong;
+            this.txtGrade.Text = this.percentScore + "%";
+            this.txtGradeLetter.Text = this.homeResultsModel.gradeLetter;
+            this.userName.Text = this.homeResultsModel.user.userName;
+
+            if (this.homeResultsModel.useSound)
+            {
+                SoundPlayer.instance.playFinishedSound();
+            }
         }
 
         #region placeholder methods
@@ -73,8 +94,7 @@ namespace iOSMutliplicationTester
 		/// Share this instance.
 		/// </summary>
 		protected void share (){
-			Results rslts = this.homeResultsModel.getResults();
-			string usrName = this.homeResultsModel.getUser().getFirstName();
+			string usrName = this.homeResultsModel.user.userName;
 			string shareMessage = MNC.buildShareMesage (usrName);
 
 			byte[] image;
@@ -96,6 +116,8 @@ namespace iOSMutliplicationTester
 		public override void ViewDidDisappear (bool animated)
 		{
 			base.ViewDidDisappear (animated);
+			// Only leaving for good disposes of the page; the error list pushed on top does not.
+			if (this.IsMovingFromParentViewController)
 			this.PageDisposedOf (this, new EventData(){wasHandled=false});
 		}
 		#endregion
@@ -107,11 +129,11 @@ namespace iOSMutliplicationTester
 			Console.WriteLine( "\n\n=============== COMPLETED HOME_CLICK ===============\n" );
 		}
 		private void BErrors_TouchUpInside(Object sender, EventArgs e){
-			this.QuestionsClick(this, new EventData(){wasHandled=false});
+			this.ErrorsClick(this, new EventData(){wasHandled=false});
 			Console.WriteLine( "\n\n=============== COMPLETED QUESTIONS_CLICK ===============\n" );
 		}
 		private void BAgain_TouchUpInside(Object sender, EventArgs e){
-			this.AgainClick(this, new EventData(){wasHandled=false});
+			this.AgainClick(this, new EventDataObject<QuizOptions>(TestModel.instance.options){wasHandled=false});
 			Console.WriteLine( "\n\n=============== COMPLETED AGAIN_CLICK ===============\n" );
 		}
 

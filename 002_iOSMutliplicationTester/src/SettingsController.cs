@@ -40,6 +40,36 @@ namespace iOSMutliplicationTester
         {
         }
 
+        public SettingsController(string nibName) : base(nibName, null)
+        {
+        }
+
+        protected bool freeviewVersion;
+
+        /// <summary>
+        /// The current user's settings as this page edits them.
+        /// </summary>
+        protected Model Model { get { return AppData.model; } }
+
+        protected TesterDatabase database { get { return AppData.database; } }
+
+        // The switches are SettingsContent's.
+        protected UISwitch SwitchAllX { get { return SettingsContent.SwitchAllX; } }
+        protected UISwitch SwitchMultipleChoice { get { return SettingsContent.SwitchMultipleChoice; } }
+        protected UISwitch SwitchOpenEnded { get { return SettingsContent.SwitchOpenEnded; } }
+        protected UISwitch SwitchMax { get { return SettingsContent.SwitchMax; } }
+        protected UISwitch SwitchTimer { get { return SettingsContent.SwitchTimer; } }
+        protected UISwitch SwitchSpeakQuestions { get { return SettingsContent.SwitchSpeakQuestions; } }
+        protected UISwitch SwitchSkipCorrectFeedback { get { return SettingsContent.SwitchSkipCorrectFeedback; } }
+
+        /// <summary>
+        /// The user whose settings are the shared defaults: the first user.
+        /// </summary>
+        protected int CalculateSettingsToCommonId()
+        {
+            return User.GetUsers()[0].userID;
+        }
+
         public override void ViewDidLoad()
         {
             base.ViewDidLoad();
@@ -93,9 +123,9 @@ namespace iOSMutliplicationTester
         }
 
         /// <summary>
-        /// Builds one row per multiplier: a toggle button in column 0 and SwitchAllX in column 1.
-        /// The same SwitchAllX view is reused on every row, so its frame is overwritten each pass
-        /// and it ends up on the last row.
+        /// Builds one row per multiplier: its toggle button (SettingsContent's) in column 0 and
+        /// SwitchAllX in column 1. The same SwitchAllX view is reused on every row, so its frame is
+        /// overwritten each pass and it ends up on the last row.
         /// </summary>
         protected void initMultiples()
         {
@@ -109,16 +139,9 @@ namespace iOSMutliplicationTester
 
             int numRows = 0;
 
-            if (UIDevice.CurrentDevice.Orientation.IsLandscape())
-            {
-                // Each row takes btnSize + buffer = 105 points. Six rows end at 40 + 5*105 + 75 =
-                // 640, eight rows at 850, so landscape gets fewer rows.
-                numRows = 6;
-            }
-            else
-            {
-                numRows = 8;
-            }
+            // Each row takes btnSize + buffer = 105 points, so in either orientation the scroller
+            // scrolls to the rows below the screen: 12 rows end at 40 + 11*105 + 75 = 1270.
+            numRows = Settings.MAX_MULTIPLIER;
 
 
             multiplierButtons = new List<UIButton>();
@@ -135,7 +158,7 @@ namespace iOSMutliplicationTester
 
                     if (column == 0)
                     {
-                        var btMultiple = UIButton.FromType(UIButtonType.Custom);
+                        var btMultiple = SettingsContent.multiplierButton(row + 1);
                         btMultiple.Frame = new CoreGraphics.CGRect(0, 0, btnSize, btnSize);
                         btMultiple.SetBackgroundImage(UIImage.FromFile("medium_button_on.png"), UIControlState.Selected);
                         btMultiple.SetBackgroundImage(UIImage.FromFile("medium_button_off.png"), UIControlState.Normal);
@@ -193,9 +216,8 @@ namespace iOSMutliplicationTester
             }
             else
             {
-                // Row-to-multiple mapping. Tag 30 gives row 3 and multiple 3*2-2 = 4; tag 10 gives
-                // 0.
-                int multiple = ((int)row * 2) - 2;
+                // Row-to-multiple mapping. Tag 30 gives row 3, the button titled x3, and multiple 3.
+                int multiple = (int)row;
 
                 // Selected still holds the state from before this tap, so a selected button
                 // removes its value and an unselected one adds it. The redraw below then flips the
@@ -223,7 +245,7 @@ namespace iOSMutliplicationTester
                 {
                     if (!button.Selected)
                     {
-                        int multiple = ((int)(button.Tag / 10) * 2) - 2; //offset for row to multiplier
+                        int multiple = (int)(button.Tag / 10); // row to multiplier
 
                         Model.Multiple.Add(multiple);
                     }
@@ -247,7 +269,7 @@ namespace iOSMutliplicationTester
             int count = 0;
             foreach (var button in multiplierButtons)
             {
-                int multiple = ((int)(button.Tag / 10) * 2) - 2; //offset for row to multiplier
+                int multiple = (int)(button.Tag / 10); // row to multiplier
 
                 button.Selected = Model.Multiple.Contains(multiple);
                 if (button.Selected) count++;
@@ -264,13 +286,15 @@ namespace iOSMutliplicationTester
         /// </summary>
         protected void initSwitches()
         {
-            SwitchMultipleChoice.On = true;
+            SwitchAllX.ValueChanged += SwitchAllX_ValueChanged;
+
+            SwitchMultipleChoice.On = Model.AllowOptions;
             SwitchMultipleChoice.ValueChanged += SwitchMultipleChoice_ValueChanged;
 
-            SwitchOpenEnded.On = true;
+            SwitchOpenEnded.On = Model.AllowOpenEnded;
             SwitchOpenEnded.ValueChanged += SwitchTypeAnswer_ValueChanged;
 
-            SwitchMax.On = true;
+            SwitchMax.On = Model.Multiplicand.Contains(12);
             SwitchMax.ValueChanged += SwitchMax_ValueChanged;
 
             // The timer counts as on whenever Model.Timeout has a value; null means off.
@@ -404,8 +428,8 @@ namespace iOSMutliplicationTester
         {
             // The user and settings come from the top menu's data slots. A cast fails if those
             // slots hold other types.
-            var user = (Models.User)Menu.LeftButtonData;
-            var settings = (Models.Settings)Menu.MenuData;
+            var user = (User)Menu.LeftButtonData;
+            var settings = (Model)Menu.MenuData;
 
             // Saving needs both the user and the settings. The confirmation alert below is shown
             // either way.
@@ -423,8 +447,8 @@ namespace iOSMutliplicationTester
         }
         private void SettingsContent_ShareClick(object sender, EventData e)
         {
-            var user = (Models.User)Menu.LeftButtonData;
-            var settings = (Models.Settings)Menu.MenuData;
+            var user = (User)Menu.LeftButtonData;
+            var settings = (Model)Menu.MenuData;
 
             string text = "";
             if (settings != null && user != null)
@@ -434,7 +458,7 @@ namespace iOSMutliplicationTester
                 database.Save(user, settings);
 
                 // Get the settings and build a sharing string.
-                var data = database.LoadShareText(user.UserID);
+                var data = database.LoadShareText(user.userID);
 
                 if(data != null)
                 {
@@ -592,8 +616,16 @@ namespace iOSMutliplicationTester
             btnSave.Enabled = true;
         }
 
+        /// <summary>
+        /// Stores the settings for the current user, who then has them, and returns to the menu page.
+        /// </summary>
         private void BtnSave_TouchUpInside(object sender, EventArgs e)
         {
+            database.Save(User.GetUser(AppSettings.individualInstance.userID), Model);
+            AppData.resetModel();
+            btnSave.Enabled = false;
+
+            _returnClickedHandler?.Invoke(sender, new EventData() { PageNo = R.Page_Menu });
         }
 
         /// <summary>
@@ -615,6 +647,8 @@ namespace iOSMutliplicationTester
             // Subscribed here rather than in render so repeated renders could not stack handlers.
             pagesScroller.DraggingEnded += PagesScroller_DraggingEnded;
             pagesScroller.ScrollAnimationEnded += PagesScroller_ScrollAnimationEnded;
+            btnSave.TouchUpInside += BtnSave_TouchUpInside;
+            btnCancel.TouchUpInside += BtnCancel_TouchUpInside;
 
             initAboutAndLinks();
         }
@@ -627,6 +661,10 @@ namespace iOSMutliplicationTester
             initSwitches();
 
             initSaveAndCancelButtons();
+
+            // The menu's data slots hold the user and the settings for the backup and share items.
+            Menu.LeftButtonData = User.GetUser(AppSettings.individualInstance.userID);
+            Menu.MenuData = Model;
 
             // User is set to 1 before the comparison, so canUpdate is true only when
             // CalculateSettingsToCommonId returns 1.

@@ -18,6 +18,18 @@ namespace iOSMutliplicationTester
         [GeneratedCode ("iOS Designer", "1.0")]
         UIKit.UIScrollView pagesScroller { get; set; }
 
+        [Outlet]
+        [GeneratedCode ("iOS Designer", "1.0")]
+        TopMenu Menu { get; set; }
+
+        [Outlet]
+        [GeneratedCode ("iOS Designer", "1.0")]
+        UIKit.UILabel MenuText { get; set; }
+
+        [Outlet]
+        [GeneratedCode ("iOS Designer", "1.0")]
+        SettingsMultiples SettingsContent { get; set; }
+
         void ReleaseDesignerOutlets ()
         {
             if (btnCancel != null) {

@@ -18,9 +18,45 @@ namespace iOSMutliplicationTester
         public event EventHandler<EventData> BackupClick;
         public event EventHandler<EventData> RestoreClick;
         public void setVersionLabel(String txt) {
+			aboutLabel.Text = txt;
 		}
+		/// <summary>
+		/// Wires the links and the items.
+		/// </summary>
 		public void start() {
+			bHelp.TouchUpInside += BHelp_TouchUpInside;
+			bRate.TouchUpInside += BRate_TouchUpInside;
+			bFacebook.TouchUpInside += BFacebook_TouchUpInside;
+			bShare.TouchUpInside += BShare_TouchUpInside;
+			bBackup.TouchUpInside += (sender, e) => BackupClick?.Invoke(sender, new EventData());
+			bRestore.TouchUpInside += (sender, e) => RestoreClick?.Invoke(sender, new EventData());
+			bReport.TouchUpInside += (sender, e) => ShareClick?.Invoke(sender, new EventData());
+		}
 
+		public string AboutText { set { setVersionLabel(value); } }
+		public string UseRecommended { get; set; }
+		public string WatchVideo { get; set; }
+		public string UserSwitch { get; set; }
+		public string ParentsWebText { get; set; }
+		public string UpdateSettingsText { get; set; }
+		public string RateUsText { get; set; }
+		public string TryOurOtherApps { get; set; }
+		public bool canUpdate { get; set; }
+
+		// The switches under the names the settings page uses.
+		public UISwitch SwitchAllX { get { return switchAllTablesOn; } }
+		public UISwitch SwitchMultipleChoice { get { return switchMultiChoice; } }
+		public UISwitch SwitchOpenEnded { get { return switchTypeAnswer; } }
+		public UISwitch SwitchMax { get { return switchMax; } }
+		public UISwitch SwitchTimer { get { return switchTimer; } }
+		public UISwitch SwitchSpeakQuestions { get { return switchSpeak; } }
+		public UISwitch SwitchSkipCorrectFeedback { get { return switchFeedback; } }
+
+		/// <summary>
+		/// The button of times table 1 to 12.
+		/// </summary>
+		public UIButton multiplierButton(int table) {
+			return new[] { m1, m2, m3, m4, m5, m6, m7, m8, m9, m10, m11, m12 }[table - 1];
 		}
         void BHelp_TouchUpInside (object sender, EventArgs e)
 		{
@@ -34,6 +70,7 @@ namespace iOSMutliplicationTester
 		}
         void BFacebook_TouchUpInside (object sender, EventArgs e)
 		{
+			DependencyService.instance.openURL(Settings.URL_FB_PAGE);
 		}
         void BShare_TouchUpInside (object sender, EventArgs e)
 		{
@@ -42,6 +79,7 @@ namespace iOSMutliplicationTester
         public override void AwakeFromNib()
 		{
             base.AwakeFromNib();
+			start();
 		}
         public void updateStates(List<Boolean> multipliers) {
 			int sc = 0;
@@ -90,6 +128,18 @@ namespace iOSMutliplicationTester
 		[Outlet]
 		[GeneratedCode("iOS Designer", "1.0")]
 		UIButton bShare { get; set; }
+
+		[Outlet]
+		[GeneratedCode("iOS Designer", "1.0")]
+		UIButton bBackup { get; set; }
+
+		[Outlet]
+		[GeneratedCode("iOS Designer", "1.0")]
+		UIButton bRestore { get; set; }
+
+		[Outlet]
+		[GeneratedCode("iOS Designer", "1.0")]
+		UIButton bReport { get; set; }
 
 		[Outlet]
 		[GeneratedCode("iOS Designer", "1.0")]

@@ -15,7 +15,7 @@ namespace iOSMutliplicationTester
     {
         #region vars
 
-        protected static SoundPlayer instance;
+        public static SoundPlayer instance;
 
         protected NSUrl url;
 

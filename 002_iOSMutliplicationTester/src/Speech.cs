@@ -13,7 +13,7 @@ namespace iOSMutliplicationTester
     {
         #region vars
 
-        protected static Speech instance;
+        public static Speech instance;
 
         #endregion
 

@@ -38,6 +38,29 @@ namespace iOSMutliplicationTester
         {
         }
 
+        public SwitchUserController(string nibName) : base(nibName, null)
+        {
+        }
+
+        protected bool freeviewVersion;
+
+        /// <summary>
+        /// Shows why a name is refused; true when it is.
+        /// </summary>
+        protected bool refuseName(string name, int userID)
+        {
+            string refusal = AppData.database.checkUserName(name, userID);
+            if (refusal == null)
+            {
+                return false;
+            }
+
+            UIAlertController alert = UIAlertController.Create(null, refusal, UIAlertControllerStyle.Alert);
+            alert.AddAction(UIAlertAction.Create("OK", UIAlertActionStyle.Default, null));
+            PresentViewController(alert, true, null);
+            return true;
+        }
+
         public override void ViewWillAppear(bool animated)
         {
             base.ViewWillAppear(animated);
@@ -62,6 +85,10 @@ namespace iOSMutliplicationTester
             base.ViewDidLoad();
 
             freeviewVersion = !App.isPaidVersion();
+
+            btnAddUser.TouchUpInside += BtnAddUser_TouchUpInside;
+            btnSwitch.TouchUpInside += BtnSwitch_TouchUpInside;
+            btnCancel.TouchUpInside += BtnCancel_TouchUpInside;
 
             resetTable();
         }
@@ -149,6 +176,11 @@ namespace iOSMutliplicationTester
 
         protected void AddUserName(string newName)
         {
+            if (refuseName(newName, 0))
+            {
+                return;
+            }
+
             User.NewEntry(newName);
 
             resetTable();
@@ -163,6 +195,11 @@ namespace iOSMutliplicationTester
 
         protected void updateUserName(int id, string oldName, string newName)
         {
+            if (refuseName(newName, id))
+            {
+                return;
+            }
+
             User user = User.GetUser(id);
 
             user.userName = newName;
@@ -204,7 +241,7 @@ namespace iOSMutliplicationTester
 
         private void TableViewSource_RowSelection(object sender, EventData e)
         {
-            // e.index is a row position; it is turned into that row's userID here.
+            // e.index is the chosen row's userID, which finds the row's item.
             var row = e.index;
 
             var item = (GenericUserItem)TableViewSource.GetItemAt(row);

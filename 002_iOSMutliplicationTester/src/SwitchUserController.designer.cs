@@ -22,6 +22,14 @@ namespace iOSMutliplicationTester
         [GeneratedCode ("iOS Designer", "1.0")]
         UIKit.UITableView SwitchUserTableView { get; set; }
 
+        [Outlet]
+        [GeneratedCode ("iOS Designer", "1.0")]
+        TopMenu Menu { get; set; }
+
+        [Outlet]
+        [GeneratedCode ("iOS Designer", "1.0")]
+        UIKit.UILabel MenuText { get; set; }
+
         void ReleaseDesignerOutlets ()
         {
             if (btnAddUser != null) {

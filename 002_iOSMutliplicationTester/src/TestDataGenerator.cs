@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 using CoreFoundation;
 using Foundation;
@@ -30,6 +31,7 @@ namespace iOSMutliplicationTester
         protected List<Boolean> corrects;
         protected List<DateTime> simulatedDates;
         protected NSTimer secondsCounter;
+        protected nint backgroundTaskID;
 
         #endregion
 
@@ -79,10 +81,14 @@ namespace iOSMutliplicationTester
             instance.testIndex = 0;
             instance.simulatedDates = new List<DateTime>();
             instance.corrects = new List<Boolean>();
+            // One simulated test a day, the last one yesterday.
+            instance.simulatedDates.AddRange(Enumerable.Range(0, instance.testCount).Select(day => DateTime.Today.AddDays(day - instance.testCount).AddHours(17)));
 
 			var model = new Models.TestModel();
 
 			model.QuizDataReady += instance.Model_QuizDataReady;
+			model.TestSaved += instance.Model_TestSaved;
+			model.completionTime = instance.simulatedDates[instance.testIndex];
 
 			model.startTest();
 		}
@@ -92,8 +98,18 @@ namespace iOSMutliplicationTester
 			var model = new Models.TestModel();
 
 			model.QuizDataReady += Model_QuizDataReady;
+			model.TestSaved += Model_TestSaved;
+			model.completionTime = simulatedDates[testIndex];
 
 			model.startTest();
+		}
+
+		/// <summary>
+		/// Keeps the app running in the background while a simulated test is finished off.
+		/// </summary>
+		public void StartBackgroundTask()
+		{
+			backgroundTaskID = UIApplication.SharedApplication.BeginBackgroundTask(() => UIApplication.SharedApplication.EndBackgroundTask(backgroundTaskID));
 		}
 
 		private void Model_QuizDataReady(object sender, EventData e)
@@ -175,8 +191,20 @@ namespace iOSMutliplicationTester
             DispatchQueue.DefaultGlobalQueue.DispatchAfter(new DispatchTime(DispatchTime.Now, (long)(1 * 1000000000)), () => { this.continueQuiz(); }); 
         }
 
+		/// <summary>
+		/// The next simulated test, until all are made; then an empty status says the data is done.
+		/// </summary>
 		protected void continueQuiz()
 		{
+			UIApplication.SharedApplication.EndBackgroundTask(backgroundTaskID);
+
+			if (++testIndex < testCount)
+			{
+				nextTest();
+				return;
+			}
+			NSProcessInfo.ProcessInfo.EnableAutomaticTermination("Disconnect");
+
 			if (TestUpdateEvent != null)
 			{
 				var data1 = EventDataFactory.updateTestDataStatus(""); // test saved but we are done

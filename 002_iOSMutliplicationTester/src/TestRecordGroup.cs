@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace iOSMutliplicationTester
 {
@@ -9,10 +11,18 @@ namespace iOSMutliplicationTester
     {
         private string _key = null;
 
-        public string Key { set { _key = value; } }
+        public string Key { get { return _key; } set { _key = value; } }
 
         public TestRecordGroup(string key, List<TestRecord> items)
         {
+            Key = key;
+            AddRange(items);
         }
+
+        /// <summary>
+        /// The first and the last completion time of the group's tests.
+        /// </summary>
+        public DateTime start { get { return this.Min(t => t.completionTime); } }
+        public DateTime end { get { return this.Max(t => t.completionTime); } }
     }
 }

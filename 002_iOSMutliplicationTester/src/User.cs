@@ -23,5 +23,30 @@ namespace iOSMutliplicationTester
         /// </summary>
         [Unique]
         public string userName { get { return _userName; } set { _userName = value; } }
+
+        /// <summary>
+        /// The user's name; get-only, so SQLite-net stores no column for it.
+        /// </summary>
+        public string name { get { return _userName; } }
+
+        public static User[] GetUsers()
+        {
+            return AppData.database.getUsers();
+        }
+
+        public static User GetUser(int userID)
+        {
+            return AppData.database.getUser(userID);
+        }
+
+        public static void NewEntry(string userName)
+        {
+            AppData.database.addUser(userName);
+        }
+
+        public static void SaveEntry(User user)
+        {
+            AppData.database.renameUser(user.userID, user.userName);
+        }
     }
 }

@@ -9,7 +9,7 @@ namespace iOSMutliplicationTester
         /// As the primary key, each setting name maps to exactly one stored row.
         /// </summary>
         [SQLite.PrimaryKey]
-        public string settingName { set { _settingName = value; } }
-        public string settingValue { set { _settingValue = value; } }
+        public string settingName { get { return _settingName; } set { _settingName = value; } }
+        public string settingValue { get { return _settingValue; } set { _settingValue = value; } }
     }
 }

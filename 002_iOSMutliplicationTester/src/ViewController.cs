@@ -25,6 +25,7 @@ namespace iOSMutliplicationTester
         protected QuizController quizPage;
         protected bool showSharePopup;
         protected NSTimer waitForUserInfo;
+        protected bool ratingChecked;
 
         #endregion
 
@@ -55,16 +56,48 @@ namespace iOSMutliplicationTester
 			adjustUIForUser();
 
             TestDataGenerator.instance.TestUpdateEvent += TestGenerator_TestUpdateEvent;
+
+            buttonStart.TouchUpInside += ButtonStart_TouchUpInside;
+            buttonHistory.TouchUpInside += ButtonHistory_TouchUpInside;
+            buttonErrorCount.TouchUpInside += ButtonErrorCount_TouchUpInside;
+            buttonSwitchUser.TouchUpInside += ButtonSwitchUser_TouchUpInside;
+            buttonSettings.TouchUpInside += ButtonSettings_TouchUpInside;
+            buttonData.TouchUpInside += ButtonData_TouchUpInside;
+            AppNavigator.instance.TestRequested += ErrorCountsPage_ErrorCountsTestClick;
 		}
 
+		/// <summary>
+		/// Asks for a rating once a start, when the session count calls for it.
+		/// </summary>
 		public override void ViewDidAppear(bool animated)
 		{
 			base.ViewDidAppear(animated);
+
+			if (!this.ratingChecked)
+			{
+				this.ratingChecked = true;
+				if (AppSettings.individualInstance.ratingDue)
+				{
+					displayRatingAlert();
+				}
+			}
+		}
+
+		/// <summary>
+		/// The share popup that an answer to the rating alert leads to: the app's message and link.
+		/// </summary>
+		protected void openSharePopup ()
+		{
+			if (this.showSharePopup)
+			{
+				this.showSharePopup = false;
+				CrossShare.Current.ShareLink(Settings.URL_FREE_APP_EASY, Settings.SHARE_MESSAGE);
+			}
 		}
 
 		protected void adjustUIForUser ()
 		{
-			if (String.IsNullOrEmpty(settingsData.instance.userName))
+			if (String.IsNullOrEmpty(AppSettings.individualInstance.userName))
 				userName.Text = "";
 			else
 				userName.Text = AppSettings.individualInstance.userName;
@@ -76,7 +109,7 @@ namespace iOSMutliplicationTester
 			if (e.focusOn() == EventDataEnum.focus.updateStatus)
 			{
 				UILabel test = (UILabel)this.View.ViewWithTag(ControlsHelper.TAG_MAIN_DISPLAY);
-				test.Text = "Test " + TestDataGenerator.instance.getStatus();
+				test.Text = "Test " + ((EventDataObject<String>)e).val;
 			}
 		}
 
@@ -89,11 +122,13 @@ namespace iOSMutliplicationTester
 				AppSettings.individualInstance.neverAskToRate = true;
 
 				this.showSharePopup = true;
+				this.openSharePopup();
 			}));
 
 			alert.AddAction(UIAlertAction.Create("Later", UIAlertActionStyle.Default, (action) =>
 			{
 				this.showSharePopup = true;
+				this.openSharePopup();
 			}));
 
 			alert.AddAction(UIAlertAction.Create("Rate", UIAlertActionStyle.Default, (action) =>
@@ -102,6 +137,7 @@ namespace iOSMutliplicationTester
 				UIApplication.SharedApplication.OpenUrl(new NSUrl("itms://itunes.apple.com/us/app/ilovemathtimes/idYOUR_APP_ID?ls=1&mt=8&action=write-review"));
 
 				this.showSharePopup = true;
+				this.openSharePopup();
 			}));
 
 			PresentViewController(alert, true, null);
@@ -117,6 +153,7 @@ namespace iOSMutliplicationTester
 			this.startPageModel.processErrorCountsClick();
 
             this.errorCountsPage = new ErrorCountController("ErrorCountController");
+            this.errorCountsPage.model = this.startPageModel.errorCountsPageModel;
 
             this.errorCountsPage.ReturnClick += ErrorCountsPage_ReturnClick;
             this.errorCountsPage.ErrorCountsTestClick += ErrorCountsPage_ErrorCountsTestClick;
@@ -166,6 +203,11 @@ namespace iOSMutliplicationTester
 			NavigationController.PushViewController(this.quizPage, false);
         }
 
+        private void ButtonHistory_TouchUpInside(object sender, EventArgs e)
+        {
+            NavigationController.PushViewController(this.Storyboard.InstantiateViewController("HistoryController"), false);
+        }
+
         private void ButtonSwitchUser_TouchUpInside(object sender, EventArgs e)
 		{
             this.startPageModel.processSwitchUserClick();
@@ -177,8 +219,18 @@ namespace iOSMutliplicationTester
 			NavigationController.PushViewController(this.switchUserPage, false);
         }
 
+        /// <summary>
+        /// intData holds the user chosen with Switch; 0 changes nothing.
+        /// </summary>
         private void SwitchUserPage_ReturnClick(object sender, EventData e)
         {
+            if (e.intData != 0)
+            {
+                AppData.database.setCurrentUser(e.intData);
+            }
+            AppData.resetModel();
+            adjustUIForUser();
+
 			ViewController control = (ViewController)NavigationController.ViewControllers[0];
 
             control.NavigationController.PopViewController(false);
@@ -214,8 +266,13 @@ namespace iOSMutliplicationTester
             NavigationController.PushViewController(this.advancedSettings, false);
         }
 
+        /// <summary>
+        /// A restore may have changed the current user.
+        /// </summary>
         private void AdvancedSettings_ReturnClick(object sender, EventData e)
         {
+            adjustUIForUser();
+
             ViewController control = (ViewController)NavigationController.ViewControllers[0];
 
             control.NavigationController.PopViewController(false);

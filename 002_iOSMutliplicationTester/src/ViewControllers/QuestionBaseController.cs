@@ -30,7 +30,7 @@ namespace iOSMutliplicationTester.ViewControllers {
 		/// </summary>
 		protected void displayCancelTestWarning() {
 			string title = L10NText("cancelTestWarningTitle"); // "Cancel the test."
-			string message = L10NText("cancelTestWarningMessage"); // "This will delete current test [name/time], while preserving others.\n\nAre you sure you wish to do that?";
+			string message = L10NText("cancelTestWarningMessage"); // "This will end the current test; the answers given so far are saved, and other tests are kept.\n\nAre you sure you wish to do that?";
 			string cancelTxt = L10NText("cancelTestNoButton");    // "No"
 			string okTxt = L10NText("cancelTestYesButton");       // "Yes"
 
@@ -66,6 +66,16 @@ namespace iOSMutliplicationTester.ViewControllers {
 
 		private void cancelTestNo(UIAlertAction action) {
 			cancelTestNo();
+		}
+
+		/// <summary>
+		/// Takes the view off its parent view; dispose also releases it.
+		/// </summary>
+		protected void RemoveViewFromParent(UIView view, bool dispose) {
+			view.RemoveFromSuperview();
+			if (dispose) {
+				view.Dispose();
+			}
 		}
 
 

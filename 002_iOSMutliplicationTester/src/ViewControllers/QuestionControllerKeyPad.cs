@@ -50,8 +50,13 @@ namespace iOSMutliplicationTester.ViewControllers {
 		private UIButton nextButtonQKP;
 		private UILabel userNameLabelQKP;
 
+		private QuestionKeypad keypad;
+
 
 		public QuestionControllerKeyPad() {
+		}
+
+		public QuestionControllerKeyPad(string nibName) : base(nibName, null) {
 		}
 
 
@@ -77,13 +82,25 @@ namespace iOSMutliplicationTester.ViewControllers {
 
 		public override void ViewDidLoad() {
 			base.ViewDidLoad();
+
+			userNameLabelQKP.Text = _model.user.userName;
+			nextButtonQKP.TouchUpInside += NextButton_TouchUpInside;
+			btnSoundQKP.TouchUpInside += BtnSound_TouchUpInside;
+			closeButtonQKP.TouchUpInside += CloseButton_TouchUpInside;
+			enableNext(false);
+
+			nfloat height = View.Frame.Width * 4 / 3;
+			keypad = new QuestionKeypad(new CGRect(0, View.Frame.Height - height, View.Frame.Width, height));
+			keypad.ButtonTap += QuestionKeypad_ButtonTap;
+			View.AddSubview(keypad);
+			setEnterKeyState();
 		}
 
 
 		public override void ViewDidAppear(bool animated) {
 			renderUI();
-			labelFirstQKP.Text = _model.Multiplier_1.ToString();
-			labelSecondQKP.Text = _model.Multiplier_2.ToString();
+			labelFirstQKP.Text = _model.quizData.firstMultiplier.ToString();
+			labelSecondQKP.Text = _model.quizData.secondMultiplier.ToString();
 		}
 		public override void ViewDidDisappear(bool animated) {
 			base.ViewDidDisappear(animated);
@@ -114,7 +131,12 @@ namespace iOSMutliplicationTester.ViewControllers {
 
 
 		public void displayResult() {
+			QuizData question = _model.quizData;
 
+			showEvaluationImage(question.correct);
+			correctAnswer = new UILabel();
+			correctAnswer.Text = question.correct ? "Correct! Looking good!" : "Wrong...the answer is " + question.answer;
+			View.AddSubview(correctAnswer);
 		}
 
 
@@ -136,12 +158,14 @@ namespace iOSMutliplicationTester.ViewControllers {
 		//
 
 		protected void showEvaluationImage(bool correct) {
-
+			markEvalImage = new UIImageView(new CGRect(labelAnswerQKP.Frame.X + labelAnswerQKP.Frame.Width, labelAnswerQKP.Frame.Y, 30, 30));
+			markEvalImage.Image = UIImage.FromFile(correct ? "evaluation-icon-correct" : "evaluation-icon-incorrect");
+			View.AddSubview(markEvalImage);
 		}
 
 		protected void renderUI() {
 			renderComponents();
-			setNeedsStatusBarAppearanceUpdate();
+			SetNeedsStatusBarAppearanceUpdate();
 			renderSoundButton();
 		}
 
@@ -190,12 +214,12 @@ namespace iOSMutliplicationTester.ViewControllers {
 		//
 
 		private void NextButton_TouchUpInside(object sender, EventArgs e) {
-			if (_model.Entered.Length > 1)
+			if (_model.Entered.Length > 0)
 				performNextClick();
 		}
 
 		protected void performNextClick() {
-			NextClick(null, null);
+			NextClick?.Invoke(this, new EventData());
 		}
 
 
@@ -207,38 +231,48 @@ namespace iOSMutliplicationTester.ViewControllers {
 			}
 		}
 
+		/// <summary>
+		/// A digit is added (an answer has at most 3), del takes the last one off, enter answers.
+		/// </summary>
 		private void QuestionKeypad_ButtonTap(object sender, EventData e) {
+			string key = (string)e.data["val"];
+			if (key == "enter") {
+				answerByTyping(_model.Entered);
+				return;
+			}
+			if (key == "del") {
+				_model.Entered = _model.Entered.Length > 0 ? _model.Entered.Substring(0, _model.Entered.Length - 1) : "";
+			}
+			else if (_model.Entered.Length < 3) {
+				_model.Entered += key;
+			}
 			labelAnswerQKP.Text = _model.Entered;
+			setEnterKeyState();
 		}
 
 		protected void setEnterKeyState() {
-
+			keypad.enableEnter(_model.Entered.Length > 0);
 		}
 
 		protected void answerByTyping(string entry) {
-			AnswerClick(null, null);
+			_model.markTypedAnswer(Int32.Parse(entry));
+			keypad.enableAll(false);
+			displayResult();
+			enableNext(true);
+			AnswerClick?.Invoke(this, new EventData() { boolData = _model.checkQuestionCorrect() });
+			// Skipping the feedback of a right answer goes on at once.
+			if (_model.checkQuestionCorrect() && _model.skipCorrect) {
+				performNextClick();
+			}
 		}
 
 
 		private void CloseButton_TouchUpInside(object sender, EventArgs e) {
-			switch (evaluationIndex) {
-				case 1070:
-					base.displayCancelTestWarning();
-					break;
-
-				case 1065:
-					base.cancelTestYes();
-					break;
-
-				default:
-					CancelTest(null, null);
-					break;
-
-			}
+			base.displayCancelTestWarning();
 		}
 
 		protected override void cancelTestYes() {
-			QuestionDisposedOf(null, null);
+			CancelTest?.Invoke(this, new EventData());
 		}
 
 

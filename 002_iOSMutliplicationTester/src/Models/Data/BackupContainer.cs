@@ -24,32 +24,38 @@ namespace iOSMutliplicationTester.Models.Data
 
 		public List<UserSettings> userSettingRecords
 		{
-			set { }
+			get { return userSettingRecords_; }
+			set { userSettingRecords_ = value; }
 		}
 
 		public List<User> userRecords
 		{
-			set { }
+			get { return userRecords_; }
+			set { userRecords_ = value; }
 		}
 
 		public List<TestRecord> testRecords
 		{
-			set { }
+			get { return testRecords_; }
+			set { testRecords_ = value; }
 		}
 
 		public List<ErrorCounts> errorCountRecords
 		{
-			set { }
+			get { return errorCountRecords_; }
+			set { errorCountRecords_ = value; }
 		}
 
 		public List<QuestionRecord> questionRecords
 		{
-			set { }
+			get { return questionRecords_; }
+			set { questionRecords_ = value; }
 		}
 
 		public DateTime backupDate
 		{
-			set { }
+			get { return backupDate_; }
+			set { backupDate_ = value; }
 		}
 	}
 }

@@ -20,15 +20,18 @@ namespace iOSMutliplicationTester.Models.Pages
 
 		public List<ErrorCountGroup> errorCountGroups
 		{
-			set { }
+			get { return errorCountGroups_; }
+			set { errorCountGroups_ = value; }
 		}
 		public int allQuestionsWrongCount
 		{
-			set { }
+			get { return allQuestionsWrongCount_; }
+			set { allQuestionsWrongCount_ = value; }
 		}
 		public User user
 		{
-			set { }
+			get { return user_; }
+			set { user_ = value; }
 		}
 	}
 }

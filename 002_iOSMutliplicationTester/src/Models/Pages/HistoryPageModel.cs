@@ -28,26 +28,31 @@ namespace iOSMutliplicationTester.Models.Pages
 		public List<TestRecord> testRecords
 		{
 			// data elements that are displayed on the page
-			set { }
+			get { return testRecords_; }
+			set { testRecords_ = value; }
 		}
 		public int testCount
 		{
-			set { }
+			get { return testCount_; }
+			set { testCount_ = value; }
 		}
 
 		public User user
 		{
-			set { }
+			get { return user_; }
+			set { user_ = value; }
 		}
 
 		public List<TestRecordGroup> testRecordGroups
 		{
-			set { }
+			get { return testRecordGroups_; }
+			set { testRecordGroups_ = value; }
 		}
 
 		public HistoryList type
 		{
-			set { }
+			get { return type_; }
+			set { type_ = value; }
 		}
 	}
 }

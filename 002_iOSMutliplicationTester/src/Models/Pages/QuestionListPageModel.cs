@@ -18,16 +18,19 @@ namespace iOSMutliplicationTester.Models.Pages
 		public QuestionListPageModel() { }
 		public List<QuizData> questions
 		{
-			set { }
+			get { return questions_; }
+			set { questions_ = value; }
 		}
 
 		public string title
 		{
-			set { }
+			get { return title_; }
+			set { title_ = value; }
 		}
 		public User user
 		{
-			set { }
+			get { return user_; }
+			set { user_ = value; }
 		}
 
 	}

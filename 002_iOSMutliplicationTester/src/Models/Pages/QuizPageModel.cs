@@ -33,7 +33,7 @@ namespace iOSMutliplicationTester.Models.Pages
 		// total questions for the current quiz
 		private int totalQuestions_;
 
-		//skip/omit any previously correct answers (questions)
+		// skip the feedback after a correct answer
 		private Boolean skipCorrect_;
 
 		// the user to which this page needs to show stuff
@@ -41,50 +41,89 @@ namespace iOSMutliplicationTester.Models.Pages
 
 		public string TimeElapsed
 		{
-			set { }
+			get { return timeElapsed; }
+			set { timeElapsed = value; }
 		}
 		public bool useSound
 		{
-			set { }
+			get { return useSound_; }
+			set { useSound_ = value; }
 		}
 
 		public bool speakQuestions
 		{
-			set { }
+			get { return speakQuestions_; }
+			set { speakQuestions_ = value; }
 		}
 
 		public List<bool> quizProgress
 		{
-			set { }
+			get { return quizProgress_; }
+			set { quizProgress_ = value; }
 		}
 	
 		public QuizData quizData
 		{
-			set { }
+			get { return quizData_; }
+			set { quizData_ = value; }
 		}
 
 		public bool showTimer
 		{
-			set { }
+			get { return showTimer_; }
+			set { showTimer_ = value; }
 		}
 
 		public int totalQuestions
 		{
-			set { }
+			get { return totalQuestions_; }
+			set { totalQuestions_ = value; }
 		}
 
 		public bool skipCorrect
 		{
-			set { }
+			get { return skipCorrect_; }
+			set { skipCorrect_ = value; }
 		}
 
 		public User user
 		{
-			set { }
+			get { return user_; }
+			set { user_ = value; }
 		}
 
 		public QuizPageModel()
 		{
+		}
+
+		// the digits typed so far on the keypad
+		public string Entered { get; set; } = "";
+
+		// when the question was handed to the screen, for the answer's duration
+		private readonly DateTime shownAt = DateTime.Now;
+
+		public void markQuestionClick(int choice)
+		{
+			quizData_.userAnswerIndex = choice;
+			markAnswer(quizData_.choices[choice]);
+		}
+
+		public void markTypedAnswer(int value)
+		{
+			markAnswer(value);
+		}
+
+		protected void markAnswer(int value)
+		{
+			quizData_.userAnswer = value;
+			quizData_.correct = value == quizData_.answer;
+			quizData_.answered = true;
+			quizData_.duration = (long)(DateTime.Now - shownAt).TotalMilliseconds;
+		}
+
+		public bool checkQuestionCorrect()
+		{
+			return quizData_.correct;
 		}
 	}
 }

@@ -48,57 +48,68 @@ namespace iOSMutliplicationTester.Models.Pages
 
 		public int totalQuestions
 		{
-			set { }
+			get { return totalQuestions_; }
+			set { totalQuestions_ = value; }
 		}
 
 		public int correct
 		{
-			set { }
+			get { return correct_; }
+			set { correct_ = value; }
 		}
 
 		public int wrong
 		{
-			set { }
+			get { return wrong_; }
+			set { wrong_ = value; }
 		}
 
 		public double score
 		{
-			set { }
+			get { return score_; }
+			set { score_ = value; }
 		}
 
 		public string gradeLetter
 		{
-			set { }
+			get { return gradeLetter_; }
+			set { gradeLetter_ = value; }
 		}
 
 		public List<QuizData> questions
 		{
-			set { }
+			get { return questions_; }
+			set { questions_ = value; }
 		}
 
 		public long testTimeMillisecs
 		{
-			set { }
+			get { return testTimeMillisecs_; }
+			set { testTimeMillisecs_ = value; }
 		}
 
 		public Boolean useSound
 		{
-			set { }
+			get { return useSound_; }
+			set { useSound_ = value; }
 		}
 
 		public User user
 		{
-			set { }
+			get { return user_; }
+			set { user_ = value; }
 		}
 
 		public DateTime completedAt
 		{
-			set { }
+			get { return completedAt_; }
+			set { completedAt_ = value; }
 		}
 
 		public List<int> questionSequence
 		{
-			set { }
+			get { return questionSequence_; }
+			set { questionSequence_ = value; }
 		}
 	}
 }
