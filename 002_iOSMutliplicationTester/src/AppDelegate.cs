@@ -2,6 +2,7 @@ using Foundation;
 using UIKit;
 
 using iOSMutliplicationTester.Base;
+using iOSMutliplicationTester.Models.Data;
 using iOSMutliplicationTester.Models.Quiz;
 
 namespace iOSMutliplicationTester
@@ -24,6 +25,7 @@ namespace iOSMutliplicationTester
             TestDataSynchronizer.instance = new TestDataSynchronizer();
             SoundPlayer.instance = new SoundPlayer() { EffectsVolume = 1 };
             Speech.instance = new Speech();
+            new BackupAndRestore();
 
             AppData.database = new TesterDatabase();
             AppData.database.DBReady += Database_DBReady;

@@ -509,11 +509,12 @@ namespace iOSMutliplicationTester
 					database.DeleteAll<TestRecord> ();
 					database.DeleteAll<ErrorCounts> ();
 					database.DeleteAll<QuestionRecord> ();
-					database.InsertAll (backup.userRecords, false);
-					database.InsertAll (backup.userSettingRecords, false);
-					database.InsertAll (backup.testRecords, false);
-					database.InsertAll (backup.errorCountRecords, false);
-					database.InsertAll (backup.questionRecords, false);
+					// OR REPLACE writes the auto-incremented keys too, so the rows keep their ids.
+					database.InsertAll (backup.userRecords, "OR REPLACE", false);
+					database.InsertAll (backup.userSettingRecords, "OR REPLACE", false);
+					database.InsertAll (backup.testRecords, "OR REPLACE", false);
+					database.InsertAll (backup.errorCountRecords, "OR REPLACE", false);
+					database.InsertAll (backup.questionRecords, "OR REPLACE", false);
 					database.InsertOrReplace (new UserSettings () { settingName = DBValues.DEVICE_DATA_ID, settingValue = dataID });
 				});
 				initializeUsers ();
