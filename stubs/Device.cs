@@ -296,7 +296,7 @@ namespace UIKit
                     var completion = sheet.CompletionWithItemsHandler;
                     if (i == 0)
                     {
-                        Print("[share] " + sheet.text);
+                        Print("[share] " + Flat(sheet.text));
                         completion?.Invoke(new NSString("Share"), true, new[] { new NSExtensionItem(sheet.text) }, null);
                     }
                     else completion?.Invoke(null, false, null, null);

@@ -233,6 +233,7 @@ namespace iOSMutliplicationTester
             }
 
             updateMultiplierStates();
+            allowSave();
         }
 
         private void SwitchAllX_ValueChanged(object sender, EventArgs e)
@@ -258,6 +259,7 @@ namespace iOSMutliplicationTester
             }
 
             updateMultiplierStates();
+            allowSave();
         }
 
         /// <summary>

@@ -74,7 +74,6 @@ namespace iOSMutliplicationTester.Models
             AppSettings settings = AppSettings.individualInstance;
             List<int[]> pairs = options.errorCount > 0 ? errorCountPairs(settings.userID, options.errorCount) : tablePairs(settings);
 
-            activeMultipliersInt = pairs.Aggregate(0, (bits, pair) => bits | 1 << (pair[0] - 1));
             questions = pairs.Select((pair, index) => newQuestion(index, pair[0], pair[1],
                 settings.entryTyping && (!settings.entryMultipleChoice || random.Next(2) == 0))).ToList();
             testID = DateTime.UtcNow.Ticks;
@@ -91,6 +90,7 @@ namespace iOSMutliplicationTester.Models
             {
                 tables = Enumerable.Range(1, Settings.MAX_MULTIPLIER).ToList();
             }
+            activeMultipliersInt = tables.Aggregate(0, (bits, table) => bits | 1 << (table - 1));
 
             List<int[]> all = tables.SelectMany(table => Enumerable.Range(1, settings.maxMultiplier).Select(second => new[] { table, second })).ToList();
             var pairs = new List<int[]>();
@@ -112,6 +112,7 @@ namespace iOSMutliplicationTester.Models
                 .OrderByDescending(c => c.eventCount)
                 .Take(Settings.MAX_ERROR_COUNTS_FOR_TEST)
                 .Select(c => new[] { c.firstMultiplier, c.secondMultiplier }).ToList();
+            activeMultipliersInt = missed.Aggregate(0, (bits, pair) => bits | 1 << (pair[0] - 1));
             var pairs = new List<int[]>(missed);
             while (pairs.Count < Settings.MIN_ERROR_COUNTS_FOR_TEST && missed.Count > 0)
             {
