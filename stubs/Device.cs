@@ -38,7 +38,6 @@ namespace UIKit
         internal static UIWindow KeyWindow;
         internal static double Seconds => clock.Elapsed.TotalSeconds;
         internal static nint NextTaskId() => (nint)Interlocked.Increment(ref taskIds);
-        internal static UIViewController PresentedController => presented as UIViewController;
 
         internal static UIStoryboard Storyboard
         {
@@ -62,13 +61,6 @@ namespace UIKit
             wake.Set();
         }
 
-        internal static void Invoke(Action action)
-        {
-            if (mainThread == null || Thread.CurrentThread == mainThread) { action(); return; }
-            using var done = new ManualResetEventSlim();
-            Post(() => { try { action(); } finally { done.Set(); } });
-            done.Wait();
-        }
 
         internal static void BeginWork() => Interlocked.Increment(ref pending);
 
@@ -127,12 +119,6 @@ namespace UIKit
             }
         }
 
-        sealed class MainContext : SynchronizationContext
-        {
-            public override void Post(SendOrPostCallback d, object state) => Device.Post(() => d(state));
-            public override void Send(SendOrPostCallback d, object state) => Invoke(() => d(state));
-            public override SynchronizationContext CreateCopy() => this;
-        }
 
         // ---- UIApplication.Main ----
 
@@ -141,8 +127,6 @@ namespace UIKit
             Reset();
             screen = Console.Out;
             Console.SetOut(Console.Error);
-            var oldContext = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new MainContext());
             try
             {
                 var appDelegate = (UIApplicationDelegate)Activator.CreateInstance(delegateClass, true);
@@ -173,7 +157,6 @@ namespace UIKit
             }
             finally
             {
-                SynchronizationContext.SetSynchronizationContext(oldContext);
                 Console.SetOut(screen);
                 mainThread = null;
             }

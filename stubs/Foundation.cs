@@ -20,7 +20,6 @@ namespace Foundation
     {
         public virtual void AwakeFromNib() { }
         public void BeginInvokeOnMainThread(Action action) => Device.Post(action);
-        public void InvokeOnMainThread(Action action) => Device.Invoke(action);
         public void Dispose() { Dispose(true); GC.SuppressFinalize(this); }
         protected virtual void Dispose(bool disposing) { }
     }

@@ -37,7 +37,6 @@ namespace UIKit
         public UIWindow() { }
         public UIWindow(CGRect frame) : base(frame) { }
         public UIViewController RootViewController { get; set; }
-        public void MakeKeyAndVisible() => Device.KeyWindow = this;
     }
 
     public class UIScreen : NSObject

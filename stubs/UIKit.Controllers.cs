@@ -49,7 +49,6 @@ namespace UIKit
             internal set => navigationController = value;
         }
         public UIViewController ParentViewController { get; private set; }
-        public UIViewController[] ChildViewControllers => children.ToArray();
         public bool IsMovingFromParentViewController { get; internal set; }
         public UIViewController PresentedViewController { get; internal set; }
 
@@ -137,7 +136,6 @@ namespace UIKit
         }
 
         public UIViewController TopViewController => stack.LastOrDefault();
-        public UIViewController VisibleViewController => Device.PresentedController ?? TopViewController;
         public UIViewController[] ViewControllers => stack.ToArray();
 
         internal void Show()

@@ -12,7 +12,7 @@ namespace iOSMutliplicationTester
 {
     /// <summary>
     /// Hosts one quiz run: it adds each question controller's view on top of its own, counts
-    /// answered questions against the user's question count, then saves the results and either
+    /// answered questions against the test's question count, then saves the results and either
     /// pushes the results page or returns home.
     /// </summary>
     [Register("QuizController")]

@@ -71,8 +71,8 @@ namespace iOSMutliplicationTester
         #region methods
 
         /// <summary>
-        /// Sets up the shared instance to simulate 82 tests, starting from index 0 with empty date
-        /// and result lists, and starts the first test model.
+        /// Sets up the shared instance to simulate 82 tests, starting from index 0 with one date a
+        /// test and an empty result list, and starts the first test model.
         /// </summary>
         public static void create()
         {

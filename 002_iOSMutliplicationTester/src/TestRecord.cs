@@ -17,8 +17,8 @@ namespace iOSMutliplicationTester
 		/// <summary>
 		/// Each bit marks one multiplier that was used, so testing only 10 and 12 sets two bits.
 		/// </summary>
-		int _activeMultipliersInt;    // a bit wise numeric for multiplers used [10..15]
-		string _grade;				  // comma delimited string containing the multiplier factors used for the test
+		int _activeMultipliersInt;    // a bit wise numeric for multiplers used: bit n-1 for table n
+		string _grade;				  // the letter grade of the test
 		string _misc;                 // for future expansion
 		int _userID;
 		int _userTestID;

@@ -23,8 +23,13 @@ public class QuizTests
         phone.Do("tap nextButton");
         phone.Answer(true);
         Assert.Equal("Correct! Looking good!", phone.Value("label labelAnswer"));
+        phone.Set(DBValues.SKIP_CORRECT, DBValues.YES);
         phone.Do("tap nextButton");
-        phone.TakeTest(2);
+        phone.Answer(true);
+        Assert.DoesNotContain("button nextButton", phone.Screen);
+        Assert.Equal("", phone.Value("label labelAnswer") ?? "");
+        phone.Answer(true);
+        phone.TakeTest(0);
 
         Assert.Equal(new[] { "4", "3", "1", "75%", "C", "User 1" },
             new[] { "txtQuestions", "txtRight", "txtWrong", "txtGrade", "txtGradeLetter", "userName" }.Select(l => phone.Value("label " + l)));

@@ -33,7 +33,7 @@ namespace iOSMutliplicationTester.Models
         public QuizOptions options { get; set; } = new QuizOptions();
         public List<QuizData> questions { get; protected set; } = new List<QuizData>();
         public long testID { get; protected set; }
-        public DateTime startTime { get; set; }
+        public DateTime startTime { get; protected set; }
         /// <summary>
         /// The completion time to save; null saves the time of saving. Simulated tests are backdated.
         /// </summary>
