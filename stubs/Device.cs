@@ -186,6 +186,8 @@ namespace UIKit
             int space = line.IndexOf(' ');
             string verb = space < 0 ? line : line[..space];
             string rest = space < 0 ? "" : line[(space + 1)..];
+            // An alert or share sheet takes every touch until `alert` answers it.
+            if (presented != null && verb is "tap" or "switch" or "row" or "accessory" or "back") { Print("alert on screen: answer it first"); return; }
             switch (verb)
             {
                 case "tap":
@@ -205,6 +207,7 @@ namespace UIKit
                     if (parts.Length != 2 || !int.TryParse(parts[0], out int section) || !int.TryParse(parts[1], out int row)) { Print($"usage: {verb} <section> <row>"); break; }
                     var table = Look(Top?.View).Controls.FirstOrDefault(c => c.visible && c.view is UITableView).view as UITableView;
                     if (table?.Source == null) { Print("no such view: table"); break; }
+                    if (section < 0 || section >= table.Source.NumberOfSections(table) || row < 0 || row >= table.Source.RowsInSection(table, section)) { Print($"no such row: {section} {row}"); break; }
                     var path = NSIndexPath.FromRowSection(row, section);
                     if (verb == "row") table.Source.RowSelected(table, path);
                     else table.Source.AccessoryButtonTapped(table, path);

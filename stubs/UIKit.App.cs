@@ -34,7 +34,6 @@ namespace UIKit
 
     public class UIWindow : UIView
     {
-        public UIWindow() { }
         public UIWindow(CGRect frame) : base(frame) { }
         public UIViewController RootViewController { get; set; }
     }

@@ -269,9 +269,8 @@ namespace UIKit
     {
         internal Action<UIAlertAction> handler;
         public static UIAlertAction Create(string title, UIAlertActionStyle style, Action<UIAlertAction> handler) =>
-            new UIAlertAction { Title = title, Style = style, handler = handler };
+            new UIAlertAction { Title = title, handler = handler };
         public string Title { get; private init; }
-        public UIAlertActionStyle Style { get; private init; }
     }
 
     public class UIAlertController : UIViewController

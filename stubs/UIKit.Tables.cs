@@ -12,7 +12,6 @@ namespace UIKit
     public class UITableView : UIView
     {
         public UITableView() { }
-        public UITableView(CGRect frame) : base(frame) { }
 
         public UITableViewSource Source { get; set; }
         public void ReloadData() { }
@@ -50,7 +49,6 @@ namespace UIKit
         UILabel textLabel, detailTextLabel;
 
         public UITableViewCell() { }
-        public UITableViewCell(IntPtr handle) : base(handle) { }
         public UITableViewCell(UITableViewCellStyle style, string reuseIdentifier) { }
 
         public UILabel TextLabel => textLabel ??= AddLabel();

@@ -18,7 +18,6 @@ namespace UIKit
 
         public UIView() { }
         public UIView(CGRect frame) { Frame = frame; }
-        public UIView(IntPtr handle) { }
 
         public CGRect Frame { get; set; }
         public CGRect Bounds => new CGRect(0, 0, Frame.Width, Frame.Height);
@@ -205,7 +204,6 @@ namespace UIKit
         public static UIColor LightGray { get; } = new UIColor("lightGray");
         public static UIColor Green { get; } = new UIColor("green");
         public static UIColor Red { get; } = new UIColor("red");
-        public static UIColor Clear { get; } = new UIColor("clear");
         public override string ToString() => name;
     }
 

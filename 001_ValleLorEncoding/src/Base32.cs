@@ -8,6 +8,7 @@ using ValleLor.Immutable;
 
 namespace ValleLor.Encoding;
 [Serializable]
+[KnownType(typeof(ImmutableCollection<byte>))]
 public sealed class Base32 : ISerializable
 {
     /// <summary>

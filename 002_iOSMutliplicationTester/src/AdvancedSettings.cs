@@ -48,7 +48,11 @@ namespace iOSMutliplicationTester
                 }
                 catch (Exception e)
                 {
-                    BeginInvokeOnMainThread(() => showMessage("Backup store not reachable", e.Message));
+                    BeginInvokeOnMainThread(() =>
+                    {
+                        txtStatus.Text = "";
+                        showMessage("Backup store not reachable", e.Message);
+                    });
                 }
             });
         }

@@ -82,8 +82,21 @@ namespace iOSMutliplicationTester
             buttonTest.TouchUpInside += ButtonTest_TouchUpInside;
             buttonBack.TouchUpInside += ButtonBack_TouchUpInside;
             userName.Text = _model.user.userName;
+        }
+
+        /// <summary>
+        /// Coming back from a test, the page shows the counts as they are stored now.
+        /// </summary>
+        public override void ViewWillAppear(bool animated)
+        {
+            base.ViewWillAppear(animated);
+            var startPageModel = new StartPageModel();
+            startPageModel.processErrorCountsClick();
+            _model = startPageModel.errorCountsPageModel;
+
             buttonTest.Enabled = _model.allQuestionsWrongCount >= Settings.MIN_ERROR_COUNTS_FOR_TEST;
             ErrorCountTableView.Source = new ErrorCountTableViewSource(_model.errorCountGroups);
+            ErrorCountTableView.ReloadData();
         }
 
         /// <summary>

@@ -19,6 +19,9 @@ namespace iOSMutliplicationTester
 			}
 		}
 
+		/// <summary>
+		/// The group under its key, holding the items.
+		/// </summary>
 		public ErrorCountGroup(string key, List<ErrorCounts> items)
 		{
 			Key = key;

@@ -63,6 +63,9 @@ namespace iOSMutliplicationTester
         {
             _model.questions.Remove(((EventDataObject<QuizData>)e).val);
             ErrorListTableView.ReloadData();
+            // A title that counts the errors ("Errors: 3 of 4") counts one fewer.
+            _model.title = _model.title.Replace("Errors: " + (_model.questions.Count + 1) + " of", "Errors: " + _model.questions.Count + " of");
+            txtErrorListTitle.Text = _model.title;
         }
 
         public override void DidReceiveMemoryWarning()

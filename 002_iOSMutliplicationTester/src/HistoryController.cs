@@ -39,9 +39,17 @@ namespace iOSMutliplicationTester
             }
             userName.Text = AppSettings.individualInstance.userName;
 
+            setButtonImages();
+        }
+
+        /// <summary>
+        /// Coming back from a test's error list, the rows show the scores as they are stored now.
+        /// </summary>
+        public override void ViewWillAppear(bool animated)
+        {
+            base.ViewWillAppear(animated);
             getData();
             resetTable();
-            setButtonImages();
         }
 
         /// <summary>

@@ -10,7 +10,7 @@ namespace iOSMutliplicationTester
         public const int Page_Menu = 0;
         public const string Text_Settings_Heading = "Settings";
         public const string Text_SwitchUser_Heading = "Switch User";
-        public const string Text_Settings_AboutText = "TimesX Multiplication Tester";
+        public const string Text_Settings_AboutText = "Multiplication Tester";
 
         public static UIImage GetImage(string name)
         {

@@ -74,6 +74,22 @@ namespace iOSMutliplicationTester
             this.bAgain.TouchUpInside += BAgain_TouchUpInside;
             this.bShare.TouchUpInside += BShare_TouchUpInside;
 
+            if (this.homeResultsModel.useSound)
+            {
+                SoundPlayer.instance.playFinishedSound();
+            }
+        }
+
+        /// <summary>
+        /// Fills the labels from the test as it is stored, so that coming back from the error list
+        /// they show the answers overruled there.
+        /// </summary>
+        public override void ViewWillAppear(bool animated)
+        {
+            base.ViewWillAppear(animated);
+            TestResult.instance.reload();
+            this.homeResultsModel = TestResult.instance.resultsPageModel;
+
             this.percentScore = (int)Math.Round(this.homeResultsModel.score);
             this.txtQuestions.Text = "" + this.homeResultsModel.totalQuestions;
             this.txtRight.Text = "" + this.homeResultsModel.correct;
@@ -81,11 +97,6 @@ namespace iOSMutliplicationTester
             this.txtGrade.Text = this.percentScore + "%";
             this.txtGradeLetter.Text = this.homeResultsModel.gradeLetter;
             this.userName.Text = this.homeResultsModel.user.userName;
-
-            if (this.homeResultsModel.useSound)
-            {
-                SoundPlayer.instance.playFinishedSound();
-            }
         }
 
         #region placeholder methods
@@ -117,8 +128,9 @@ namespace iOSMutliplicationTester
 		{
 			base.ViewDidDisappear (animated);
 			// Only leaving for good disposes of the page; the error list pushed on top does not.
-			if (this.IsMovingFromParentViewController)
-			this.PageDisposedOf (this, new EventData(){wasHandled=false});
+			if (this.IsMovingFromParentViewController) {
+				this.PageDisposedOf (this, new EventData(){wasHandled=false});
+			}
 		}
 		#endregion
 		#endregion

@@ -139,8 +139,8 @@ namespace iOSMutliplicationTester
 
             int numRows = 0;
 
-            // Each row takes btnSize + buffer = 105 points, so in either orientation the scroller
-            // scrolls to the rows below the screen: 12 rows end at 40 + 11*105 + 75 = 1270.
+            // One row per multiplier, in either orientation. Each row takes btnSize + buffer = 105
+            // points, so 12 rows end at 40 + 11*105 + 75 = 1270.
             numRows = Settings.MAX_MULTIPLIER;
 
 

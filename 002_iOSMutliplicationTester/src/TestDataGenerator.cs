@@ -58,6 +58,14 @@ namespace iOSMutliplicationTester
             set { sharedInstance = value; }
         }
 
+        /// <summary>
+        /// The test being made, as the update event tells it ("5 of 82"); empty once all are made.
+        /// </summary>
+        public String getStatus()
+        {
+            return testIndex < testCount ? (testIndex + 1) + " of " + testCount : "";
+        }
+
         #endregion
 
         #region helpers

@@ -384,9 +384,6 @@ namespace iOSMutliplicationTester
 
 
 		/// <summary>
-		/// Creates error count rows for this user, one for each factor pair, counting from zero.
-		/// </summary>
-		/// <summary>
 		/// Counts a wrong answer as right: the question, its test's totals, score and grade, and the
 		/// error count of its pair.
 		/// </summary>
@@ -521,6 +518,9 @@ namespace iOSMutliplicationTester
 			}
 		}
 
+		/// <summary>
+		/// Creates error count rows for this user, one for each factor pair, counting from zero.
+		/// </summary>
 		protected void createErrorCounts (int userID)
 		{
 			database.InsertAll (Enumerable.Range (1, Settings.MAX_MULTIPLIER).SelectMany (first => Enumerable.Range (1, Settings.MAX_2ND_MULTIPLIER)

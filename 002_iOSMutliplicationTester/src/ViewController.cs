@@ -109,7 +109,7 @@ namespace iOSMutliplicationTester
 			if (e.focusOn() == EventDataEnum.focus.updateStatus)
 			{
 				UILabel test = (UILabel)this.View.ViewWithTag(ControlsHelper.TAG_MAIN_DISPLAY);
-				test.Text = "Test " + ((EventDataObject<String>)e).val;
+				test.Text = "Test " + TestDataGenerator.instance.getStatus();
 			}
 		}
 

@@ -2,7 +2,6 @@ using System.IO;
 using System.Runtime.Serialization;
 using System.Text;
 using ValleLor.Encoding;
-using ValleLor.Immutable;
 using Xunit;
 
 public class Base32Tests
@@ -35,7 +34,7 @@ public class Base32Tests
     [Fact]
     public void ReadsBackAsRfc4648WhateverItsFormat()
     {
-        var serializer = new DataContractSerializer(typeof(Base32), new[] { typeof(ImmutableCollection<byte>) });
+        var serializer = new DataContractSerializer(typeof(Base32));
         var stream = new MemoryStream();
         serializer.WriteObject(stream, new Base32(Ascii("foobar"), Base32Format.ZBase32));
         stream.Position = 0;

@@ -26,6 +26,11 @@ public class BackupTests
         second.Do("tap buttonData");
         string own = second.Value("label txtRestoreCode").Split(' ')[0];
         second.Do("tap btnRestore");
+        second.Do("alert Restore");
+        Assert.Contains("  No backup is stored under .", second.Screen);
+        second.Do("alert OK");
+        Assert.Null(second.Value("label txtStatus"));
+        second.Do("tap btnRestore");
         second.Do("type 0000000000000000");
         second.Do("alert Restore");
         Assert.Contains("  No backup is stored under 0000000000000000.", second.Screen);

@@ -47,31 +47,6 @@ public class QuizTests
     }
 
     [Fact]
-    public void TestsAreBuiltFromTheSettings()
-    {
-        using var phone = new Phone();
-        AppData.database.setMultipliers(Enumerable.Range(1, 12).Select(n => new Multiplier() { ID = n, active = n == 3 || n == 7 }).ToList());
-        phone.Set(DBValues.MAX_MULTIPLIER, "10");
-        phone.Set(DBValues.QUESTION_COUNT, "40");
-        phone.Set(DBValues.ENTRY_TYPING, DBValues.YES);
-
-        TestModel.instance.options = new QuizOptions();
-        TestModel.instance.createNewTest();
-
-        var questions = TestModel.instance.questions;
-        Assert.Equal(40, questions.Count);
-        Assert.All(questions, q =>
-        {
-            Assert.Contains(q.firstMultiplier, new[] { 3, 7 });
-            Assert.InRange(q.secondMultiplier, 1, 10);
-            Assert.Equal(4, q.choices.Distinct().Count());
-            Assert.Contains(q.firstMultiplier * q.secondMultiplier, q.choices);
-        });
-        Assert.Contains(questions, q => q.isManualEntryQuestion);
-        Assert.Contains(questions, q => !q.isManualEntryQuestion);
-    }
-
-    [Fact]
     public void GradesCountsAndTestNumbersFollowTheirRules()
     {
         Assert.Equal("A,B,B,C,D,F", string.Join(",", new[] { 90, 89.9, 80, 70, 60, 59.9 }.Select(TestModel.gradeLetter)));

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using iOSMutliplicationTester;
 using Xunit;
 
@@ -20,11 +21,13 @@ public class ResultsTests
         Assert.Equal("Count as right?", phone.Value("alert"));
         phone.Do("alert Yes");
         Assert.Null(phone.Value("  row 0 1"));
+        Assert.Equal("Errors: 1 of 4", phone.Value("label txtErrorListTitle"));
         phone.Do("tap btnBack");
         Assert.Contains("--- ResultsController ---", phone.Screen);
+        Assert.Equal(("3", "1", "75%", "C"), (phone.Value("label txtRight"), phone.Value("label txtWrong"), phone.Value("label txtGrade"), phone.Value("label txtGradeLetter")));
 
         phone.Do("tap bShare");
-        Assert.Matches(@"\[share image\] \d+ bytes: Times Table Test Result for User 1: http://cdn\.timestables\.example/timesx/001/share6\.html\?d=[A-Z2-7]+=*", phone.Screen);
+        Assert.Matches(@"\[share image\] \d+ bytes: " + Regex.Escape(Settings.SHARE_MESSAGE_TEST + " for User 1: " + Settings.URL_SHARE_RESULTS_PREFIX) + "[A-Z2-7]+=*", phone.Screen);
         phone.Do("tap bAgain");
         Assert.Contains("--- QuizController ---", phone.Screen);
         phone.TakeTest(4);

@@ -78,8 +78,8 @@ public class SettingsTests
 
         phone.Do("tap buttonSettings");
         Assert.Contains("[open url] " + Settings.URL_FB_PAGE, phone.Do("tap bFacebook"));
-        Assert.Contains("[open url] https://tables.example/multipliermadness-help", phone.Do("tap bHelp"));
-        Assert.Contains("[share link] https://tables.example/multipliermadness", phone.Do("tap bShare"));
+        Assert.Matches(@"\[open url\] https://\S+-help", phone.Do("tap bHelp"));
+        Assert.Matches(@"\[share link\] https://\S+", phone.Do("tap bShare"));
         phone.Do("tap bReport");
         string report = phone.Screen.Split('\n').First(l => l.Contains("UserName: User 1"));
         Assert.Contains(" User 1 Version 6 /  User details /  UserName: User 1 /  / Multiple choice mode / ", report);

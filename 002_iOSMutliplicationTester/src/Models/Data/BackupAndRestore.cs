@@ -76,11 +76,13 @@ namespace iOSMutliplicationTester.Models.Data
 		}
 
 		/// <summary>
-		/// CodeVerified says in boolData whether a backup is stored under the code.
+		/// CodeVerified says in boolData whether a backup is stored under the code; none is under an
+		/// empty code.
 		/// </summary>
 		public void VerifyRestoreCode(string deviceDataID)
 		{
-			CodeVerified?.Invoke(this, new EventData() { boolData = backups().GetBlobClient(deviceDataID).Exists().Value, stringData = deviceDataID });
+			bool stored = !String.IsNullOrEmpty(deviceDataID) && backups().GetBlobClient(deviceDataID).Exists().Value;
+			CodeVerified?.Invoke(this, new EventData() { boolData = stored, stringData = deviceDataID });
 		}
 
 		/// <summary>
