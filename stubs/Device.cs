@@ -486,7 +486,10 @@ namespace UIKit
             {
                 case UIAlertController a: AlertLines(lines, "alert", a.Title, a.Message, a.TextFields.Select(f => f.Text), a.Actions.Select(x => x.Title)); break;
                 case UIAlertView v: AlertLines(lines, "alert", v.Title, v.Message, Enumerable.Empty<string>(), v.buttons); break;
-                case UIActivityViewController sheet: AlertLines(lines, "sheet", null, sheet.text, Enumerable.Empty<string>(), new[] { "Share", "Cancel" }); break;
+                case UIActivityViewController sheet:
+                    AlertLines(lines, "sheet", null, sheet.text, Enumerable.Empty<string>(), new[] { "Share", "Cancel" });
+                    lines.Add("  offers: " + sheet.Offered);
+                    break;
                 case UIViewController other: lines.Add("presented: " + other.RegisterName); break;
             }
             lock (consoleLock) foreach (var line in lines) screen.WriteLine(line);

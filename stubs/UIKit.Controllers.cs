@@ -328,6 +328,7 @@ namespace UIKit
     public delegate void UIActivityViewControllerCompletion(NSString activityType, bool completed, NSExtensionItem[] returnedItems, NSError activityError);
 
     // The sheet offers two actions to the `alert` command: Share and Cancel. Its completion handler is read then.
+    // The screen lists the activity types it offers: every UIActivityType that ExcludedActivityTypes leaves.
     public class UIActivityViewController : UIViewController
     {
         internal readonly string text;
@@ -336,6 +337,8 @@ namespace UIKit
             text = string.Join(" ", (activityItems ?? Array.Empty<NSObject>()).Select(i => i?.ToString()));
         }
         public NSString[] ExcludedActivityTypes { get; set; }
+        internal string Offered => string.Join(", ", typeof(UIActivityType).GetProperties().Select(p => p.GetValue(null).ToString())
+            .Except((ExcludedActivityTypes ?? Array.Empty<NSString>()).Select(t => t.ToString())).Select(t => t.Split('.')[^1]));
         public UIActivityViewControllerCompletion CompletionWithItemsHandler { get; set; }
     }
 

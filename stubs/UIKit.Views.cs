@@ -134,8 +134,6 @@ namespace UIKit
             if (targets.TryGetValue(events, out var list)) list.RemoveAll(h => h == notification);
         }
 
-        // No C# handler is ever registered under a selector, so this removes nothing.
-        public void RemoveTarget(NSObject target, Selector sel, UIControlEvent events) { }
 
         public event EventHandler TouchUpInside
         {

@@ -9,6 +9,7 @@ using ValleLor.Immutable;
 namespace ValleLor.Encoding;
 [Serializable]
 [KnownType(typeof(ImmutableCollection<byte>))]
+[KnownType(typeof(Base32Format))]
 public sealed class Base32 : ISerializable
 {
     /// <summary>
@@ -90,15 +91,16 @@ public sealed class Base32 : ISerializable
     [MethodImpl(MethodImplOptions.NoInlining)]
     void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
     {
-        // Only the bytes are stored; the text is recomputed on load.
+        // The bytes and the alphabet are stored; the text is recomputed on load.
         info.AddValue(nameof(Bytes), Bytes);
+        info.AddValue(nameof(Format), Format);
     }
     /// <summary>
-    /// Deserialization always re-encodes with RFC4648, whatever Format the stored value had.
+    /// Deserialization re-encodes the bytes with the Format the stored value had.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
     private Base32(SerializationInfo info, StreamingContext context)
-    :this(((ImmutableCollection<byte>)info.GetValue(nameof(Bytes), typeof(ImmutableCollection<byte>))!).Mutable(false), Base32Format.RFC4648)
+    :this(((ImmutableCollection<byte>)info.GetValue(nameof(Bytes), typeof(ImmutableCollection<byte>))!).Mutable(false), (Base32Format)info.GetValue(nameof(Format), typeof(Base32Format))!)
     {
     }
 }

@@ -230,7 +230,7 @@ namespace iOSMutliplicationTester
 		}
 
 		protected void renderSoundButton (){
-			this.btnSound.BringSubviewToFront (this.View);
+			this.View.BringSubviewToFront (this.btnSound);
 			this.btnSound.AddTarget(BtnSound_TouchUpInside, UIControlEvent.TouchUpInside);
 		}
 
@@ -281,7 +281,7 @@ namespace iOSMutliplicationTester
 			Console.Write ("Attempt total time: ");
 			Console.Write (_endMillisec - _startMillisec);
 			Console.WriteLine (" milliseconds.");
-			this.nextButton.RemoveTarget (this, new ObjCRuntime.Selector ("NextButton_TouchUpInside"), UIControlEvent.TouchUpInside);
+			this.nextButton?.RemoveTarget (this.NextButton_TouchUpInside, UIControlEvent.TouchUpInside);
 
 			if (this.nextButton != null) {
 
@@ -300,7 +300,7 @@ namespace iOSMutliplicationTester
 					// Event is thrown to clear the graphics and prepare for next question.
 					this.QuestionDisposedOf (this, new EventData(){wasHandled=false});
 				}
-				this.nextButton.RemoveTarget (this, new ObjCRuntime.Selector ("NextButton_TouchUpInside"), UIControlEvent.TouchUpInside);
+				this.nextButton.RemoveTarget (this.NextButton_TouchUpInside, UIControlEvent.TouchUpInside);
 			}
 		}
 

@@ -96,6 +96,16 @@ namespace iOSMutliplicationTester
             });
         }
 
+        /// <summary>
+        /// The timer stops while the quiz is not shown; ViewDidAppear makes a new one.
+        /// </summary>
+        public override void ViewDidDisappear (Boolean animated)
+        {
+            base.ViewDidDisappear(animated);
+
+            this.secondsCounter?.Invalidate();
+        }
+
         protected void updateTimerDisplay ()
         {
             UILabel runTime = (UILabel)this.View.ViewWithTag(ControlsHelper.TAG_MAIN_DISPLAY);

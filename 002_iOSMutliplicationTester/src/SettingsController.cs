@@ -433,14 +433,14 @@ namespace iOSMutliplicationTester
             var user = (User)Menu.LeftButtonData;
             var settings = (Model)Menu.MenuData;
 
-            // Saving needs both the user and the settings. The confirmation alert below is shown
-            // either way.
+            // Saving needs both the user and the settings; the confirmation is shown only when
+            // they were saved.
             if (settings != null && user != null)
             {
                 database.Save(user, settings);
-            }
 
-            new UIAlertView("", "All settings and user names have been saved", null, "OK").Show();
+                new UIAlertView("", "All settings and user names have been saved", null, "OK").Show();
+            }
         }
 
         private void SettingsContent_RestoreClick(object sender, EventData e)
@@ -552,23 +552,19 @@ namespace iOSMutliplicationTester
             // With no user, settings or report data, the sheet still opens with an empty string.
             var items = new NSObject[] { new NSString(text) };
 
-            // Only activity types not listed here remain in the share sheet.
+            // Only activity types not listed here remain in the share sheet: mail, messages,
+            // copy, print and AirDrop stay, so the report can be sent.
             var excludeActivites = new[]
             {
                     UIActivityType.PostToFacebook,
                     UIActivityType.PostToTwitter,
                     UIActivityType.PostToWeibo,
-                    UIActivityType.Message,
-                    UIActivityType.Mail,
-                    UIActivityType.Print,
-                    UIActivityType.CopyToPasteboard,
                     UIActivityType.AssignToContact,
                     UIActivityType.SaveToCameraRoll,
                     UIActivityType.AddToReadingList,
                     UIActivityType.PostToFlickr,
                     UIActivityType.PostToVimeo,
                     UIActivityType.PostToTencentWeibo,
-                    UIActivityType.AirDrop,
                     UIActivityType.OpenInIBooks
             };
 
@@ -583,8 +579,8 @@ namespace iOSMutliplicationTester
 
             controller.CompletionWithItemsHandler = (activityType, completed, returnedItems, err) =>
             {
-                // Returned items count as sent. An error shows no alert, and anything else is
-                // reported as not sent.
+                // Returned items count as sent; an error, or anything else, is reported as not
+                // sent.
                 if (returnedItems != null && returnedItems.Length > 0)
                 {
                     activityIndicator.StopAnimating();
@@ -592,7 +588,8 @@ namespace iOSMutliplicationTester
                 }
                 else if (err != null)
                 {
-
+                    activityIndicator.StopAnimating();
+                    new UIAlertView("Report not sent", err.Description, null, "OK", null).Show();
                 }
                 else
                 {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 using AudioToolbox;
 using AVFoundation;
@@ -19,7 +20,10 @@ namespace iOSMutliplicationTester
 
         protected NSUrl url;
 
-        AVAudioPlayer soundEffect;
+        /// <summary>
+        /// The players still playing, each kept until it finishes so none is collected mid-sound.
+        /// </summary>
+        readonly HashSet<AVAudioPlayer> soundEffects = new HashSet<AVAudioPlayer>();
         private Single effectsVolume;
 
         #endregion
@@ -79,18 +83,19 @@ namespace iOSMutliplicationTester
 
         public void playSound(string soundName)
         {
-            // A new serial queue is made for each call, so sounds do not wait for each other, yet
-            // url and soundEffect are fields shared by all calls.
+            // A new serial queue is made for each call, so sounds do not wait for each other; each
+            // call has its own url and player.
             DispatchQueue q = new DispatchQueue("playSound");
             q.DispatchAsync(
                 delegate
                 {
                     string filePath = NSBundle.MainBundle.PathForResource(soundName, "wav");
 
-                    url = NSUrl.FromFilename(filePath);
+                    NSUrl url = NSUrl.FromFilename(filePath);
                     filePath = url.Path;
 
-                    soundEffect = AVAudioPlayer.FromUrl(url);
+                    AVAudioPlayer soundEffect = AVAudioPlayer.FromUrl(url);
+                    lock (soundEffects) soundEffects.Add(soundEffect);
                     soundEffect.NumberOfLoops = 0;
                     soundEffect.Volume = effectsVolume;
 
@@ -101,32 +106,37 @@ namespace iOSMutliplicationTester
                     // Ambient with DuckOthers lowers other apps' audio while the effect plays, and
                     // the session is set active before Play.
                     error = AVAudioSession.SharedInstance().SetCategory(AVAudioSessionCategory.Ambient, AVAudioSessionCategoryOptions.DuckOthers);
-                    AVAudioSession.SharedInstance().SetMode(AVAudioSession.ModeDefault, out error);
+                    AVAudioSession.SharedInstance().SetMode(AVAudioSession.ModeDefault, out NSError modeError);
                     AVAudioSession.SharedInstance().SetActive(true);
 
                     if (error != null) { System.Diagnostics.Debug.WriteLine("Category error: " + error.Description); };
+                    if (modeError != null) { System.Diagnostics.Debug.WriteLine("Mode error: " + modeError.Description); };
 
                     soundEffect.PrepareToPlay();
                     if (!soundEffect.Play())
                     {
-                        throw new Exception("oh crap");
+                        System.Diagnostics.Debug.WriteLine("Play error: " + soundName);
+                        player_FinishedPlaying(soundEffect, null);
                     }
                 });
         }
 
 		/// <summary>
-		/// Resets and disposes the player and deactivates the session; the field is cleared last so
-		/// the sender is still reachable while cleaning up.
+		/// Resets and disposes the player that finished, the sender, and deactivates the session
+		/// once no other player is playing.
 		/// </summary>
 		private void player_FinishedPlaying(object sender, AVStatusEventArgs e)
 		{
+            var soundEffect = (AVAudioPlayer)sender;
             soundEffect.CurrentTime = 0;
             soundEffect.FinishedPlaying -= player_FinishedPlaying;
             soundEffect.Dispose();
 
-            AVAudioSession.SharedInstance().SetActive(false);
-
-            soundEffect = null;
+            lock (soundEffects)
+            {
+                soundEffects.Remove(soundEffect);
+                if (soundEffects.Count == 0) AVAudioSession.SharedInstance().SetActive(false);
+            }
 		}
 
         #endregion

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 using AVFoundation;
 using Foundation;
@@ -14,6 +15,11 @@ namespace iOSMutliplicationTester
         #region vars
 
         public static Speech instance;
+
+        /// <summary>
+        /// The synthesizers still speaking, each kept until it finishes so none is collected mid-speech.
+        /// </summary>
+        protected readonly HashSet<AVSpeechSynthesizer> speaking = new HashSet<AVSpeechSynthesizer>();
 
         #endregion
 
@@ -48,6 +54,7 @@ namespace iOSMutliplicationTester
                 };
 
                 var myUnspeakableJoy = new AVSpeechSynthesizer();
+                speaking.Add(myUnspeakableJoy);
                 myUnspeakableJoy.SpeakUtterance(speechUtterance);
 
 
@@ -71,6 +78,7 @@ namespace iOSMutliplicationTester
             // unsubscribe then dispose
             myUnspeakableJoy.DidFinishSpeechUtterance -= SpeechSynthesizer_DidFinishSpeechUtterance;
             myUnspeakableJoy.Dispose();
+            speaking.Remove(myUnspeakableJoy);
         }
 
         #endregion

@@ -155,6 +155,10 @@ namespace iOSMutliplicationTester
 				{
 					TestModel.instance.saveTestData();
 
+					// Saved: the task ends and normal termination is allowed again.
+					UIApplication.SharedApplication.EndBackgroundTask(taskID);
+					pInfo.EnableAutomaticTermination("Disconnect");
+
                     instance.simulateQuestion();
                 });
 
@@ -211,7 +215,6 @@ namespace iOSMutliplicationTester
 				nextTest();
 				return;
 			}
-			NSProcessInfo.ProcessInfo.EnableAutomaticTermination("Disconnect");
 
 			if (TestUpdateEvent != null)
 			{

@@ -32,7 +32,7 @@ public class Base32Tests
     }
 
     [Fact]
-    public void ReadsBackAsRfc4648WhateverItsFormat()
+    public void ReadsBackInTheFormatItWasWritten()
     {
         var serializer = new DataContractSerializer(typeof(Base32));
         var stream = new MemoryStream();
@@ -41,7 +41,7 @@ public class Base32Tests
 
         var read = (Base32)serializer.ReadObject(stream);
 
-        Assert.Equal(Base32Format.RFC4648, read.Format);
-        Assert.Equal("MZXW6YTBOI======", read.ToString());
+        Assert.Equal(Base32Format.ZBase32, read.Format);
+        Assert.Equal("c3zs6aubqe======", read.ToString());
     }
 }

@@ -81,6 +81,7 @@ public class SettingsTests
         Assert.Matches(@"\[open url\] https://\S+-help", phone.Do("tap bHelp"));
         Assert.Matches(@"\[share link\] https://\S+", phone.Do("tap bShare"));
         phone.Do("tap bReport");
+        Assert.Equal(new[] { "AirDrop", "CopyToPasteboard", "Mail", "Message", "Print" }, phone.Value("  offers").Split(", ").Order());
         string report = phone.Screen.Split('\n').First(l => l.Contains("UserName: User 1"));
         Assert.Contains(" User 1 Version 6 /  User details /  UserName: User 1 /  / Multiple choice mode / ", report);
         Assert.Contains(" Duration : ", report);
