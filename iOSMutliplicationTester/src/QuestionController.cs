@@ -175,8 +175,8 @@ namespace iOSMutliplicationTester
 		}
 
 		protected void showEvaluationImage(int btnIndex, Boolean correct){
-			int cxod = correct?2:3;
-			int cyod = correct?2:3;
+			int widthDivisor = correct?2:3;
+			int heightDivisor = correct?2:3;
 			string[] assetNames = new string[] { "evaluation-icon-correct", "evaluation-icon-incorrect" };
 			if (MNC.isPad) assetNames = new string[] { "evaluation-icon-correct-ipad", "evaluation-icon-incorrect-ipad" };
 			if (MNC.isPhone6Plus) assetNames = new string[] { "evaluation-icon-correct-iphone6p", "evaluation-icon-incorrect-iphone6p" };
@@ -190,7 +190,7 @@ namespace iOSMutliplicationTester
 				markEvalImage.Hidden = false;
 				this.choices[btnIndex].AddSubview (markEvalImage);
 				markEvalImage.Image = UIImage.FromFile(assetNames[correct? 0 : 1]);
-				markEvalImage.Frame = new CGRect(choices[btnIndex].Frame.Width -  markEvalImage.Frame.Width/cxod, markEvalImage.Frame.Height + 2 - markEvalImage.Frame.Height/cyod, markEvalImage.Frame.Width, markEvalImage.Frame.Height);
+				markEvalImage.Frame = new CGRect(choices[btnIndex].Frame.Width -  markEvalImage.Frame.Width/widthDivisor, markEvalImage.Frame.Height + 2 - markEvalImage.Frame.Height/heightDivisor, markEvalImage.Frame.Width, markEvalImage.Frame.Height);
 			} else {
 				markEvalImage = new UIImageView(new CGRect(choices[btnIndex].Frame.Width - 30, 30, 30, 30));
 				markEvalImage.Image = UIImage.FromFile(assetNames[correct? 0 : 1]);

@@ -83,10 +83,10 @@ namespace iOSMutliplicationTester
 		}
 
 		/// <summary>
-		/// Despite the name, the answer comes from the two factors, not from the choice index; set
-		/// both factors first or the product uses stale or zero values.
+		/// The answer comes from the two factors; set both factors first or the product uses stale or
+		/// zero values.
 		/// </summary>
-		public void updateAnswerFromIndex ()
+		public void updateAnswerFromFactors ()
 		{
 			// For example 7 and 8 give 56.
 			_answer = _firstMultiplier * _secondMultiplier;

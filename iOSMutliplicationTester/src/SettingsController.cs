@@ -489,11 +489,11 @@ namespace iOSMutliplicationTester
                                 // Fields come from reflection over TestSession. .NET does not
                                 // guarantee the order GetProperties returns, so the report order
                                 // is not fixed.
-                                foreach (var method in ts.GetType().GetProperties())
+                                foreach (var property in ts.GetType().GetProperties())
                                 {
-                                    if (method.Name == "Answers")
+                                    if (property.Name == "Answers")
                                     {
-                                        var answers = (List<AnswerDetails>)method.GetValue(session);
+                                        var answers = (List<AnswerDetails>)property.GetValue(session);
 
                                         text += string.Format("{0}Answers ({1})", Environment.NewLine, answers.Count);
 
@@ -522,24 +522,24 @@ namespace iOSMutliplicationTester
                                         }
 
                                     }
-                                    else if(method.Name == "Title")
+                                    else if(property.Name == "Title")
                                     {
-                                        var mode = (String)method.GetValue(session);
+                                        var mode = (String)property.GetValue(session);
                                         text += String.Format("{0}{0}{1} mode{2}",Environment.NewLine,mode,Environment.NewLine);
                                          
-                                        text += String.Format("Select a method to save / post the result", Environment.NewLine, method.Name);
+                                        text += String.Format("Select a method to save / post the result", Environment.NewLine, property.Name);
 
                                     }
                                     else
                                     {
                                         // StartTime and Duration get readable formats; every other
                                         // property uses its ToString.
-                                        if(method.Name == "StartTime")
-                                            text += string.Format("{0} {1} : {2}", Environment.NewLine, method.Name, ((DateTime)method.GetValue(session)).ToShortTimeString());
-                                        else if (method.Name == "Duration")
-                                            text += string.Format("{0} {1} : {2}", Environment.NewLine, method.Name, ((TimeSpan)method.GetValue(session)).ToReadableString());
+                                        if(property.Name == "StartTime")
+                                            text += string.Format("{0} {1} : {2}", Environment.NewLine, property.Name, ((DateTime)property.GetValue(session)).ToShortTimeString());
+                                        else if (property.Name == "Duration")
+                                            text += string.Format("{0} {1} : {2}", Environment.NewLine, property.Name, ((TimeSpan)property.GetValue(session)).ToReadableString());
                                         else
-                                            text += string.Format("{0} {1} : {2}", Environment.NewLine, method.Name, method.GetValue(session));
+                                            text += string.Format("{0} {1} : {2}", Environment.NewLine, property.Name, property.GetValue(session));
                                     }
                                 }
                             }

@@ -53,14 +53,14 @@ namespace iOSMutliplicationTester
                     Volume = 0.50f
                 };
 
-                var myUnspeakableJoy = new AVSpeechSynthesizer();
-                speaking.Add(myUnspeakableJoy);
-                myUnspeakableJoy.SpeakUtterance(speechUtterance);
+                var synthesizer = new AVSpeechSynthesizer();
+                speaking.Add(synthesizer);
+                synthesizer.SpeakUtterance(speechUtterance);
 
 
                 // The handler is attached after speaking starts; when the utterance ends it
                 // unsubscribes the synthesizer and disposes it.
-                myUnspeakableJoy.DidFinishSpeechUtterance += SpeechSynthesizer_DidFinishSpeechUtterance;
+                synthesizer.DidFinishSpeechUtterance += SpeechSynthesizer_DidFinishSpeechUtterance;
             }
             catch(Exception ex)
             {
@@ -73,12 +73,12 @@ namespace iOSMutliplicationTester
         /// </summary>
         private void SpeechSynthesizer_DidFinishSpeechUtterance(object sender, AVSpeechSynthesizerUteranceEventArgs e)
         {
-            var myUnspeakableJoy = (AVSpeechSynthesizer)sender;
+            var synthesizer = (AVSpeechSynthesizer)sender;
 
             // unsubscribe then dispose
-            myUnspeakableJoy.DidFinishSpeechUtterance -= SpeechSynthesizer_DidFinishSpeechUtterance;
-            myUnspeakableJoy.Dispose();
-            speaking.Remove(myUnspeakableJoy);
+            synthesizer.DidFinishSpeechUtterance -= SpeechSynthesizer_DidFinishSpeechUtterance;
+            synthesizer.Dispose();
+            speaking.Remove(synthesizer);
         }
 
         #endregion

@@ -108,9 +108,9 @@ namespace iOSMutliplicationTester
                 variantValue = 1;
             }
             User[] data = User.GetUsers();
-            foreach (var temp in data)
+            foreach (var user in data)
             {
-                items.Add(new GenericUserItem { itemTitle = temp.userName, itemDescription = variantValue, itemId = temp.userID, canEdit = true });
+                items.Add(new GenericUserItem { itemTitle = user.userName, itemDescription = variantValue, itemId = user.userID, canEdit = true });
             }
 
             selectedUserID = 0;

@@ -12,7 +12,7 @@ namespace iOSMutliplicationTester
 		long _ID;
 		bool _active;
 		string _popupTitle;
-		TestRecord _tr;
+		TestRecord _testRecord;
 		string _testNumber;
 		string _testDate;
 		string _testTime;
@@ -55,10 +55,10 @@ namespace iOSMutliplicationTester
 
 		public TestRecord testRecord {
 			get {
-				return _tr;
+				return _testRecord;
 			}
 			set {
-				_tr = value;
+				_testRecord = value;
 			}
 		}
 

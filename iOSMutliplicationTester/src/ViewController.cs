@@ -108,8 +108,8 @@ namespace iOSMutliplicationTester
 			// display on screen
 			if (e.focusOn() == EventDataEnum.focus.updateStatus)
 			{
-				UILabel test = (UILabel)this.View.ViewWithTag(ControlsHelper.TAG_MAIN_DISPLAY);
-				test.Text = "Test " + TestDataGenerator.instance.getStatus();
+				UILabel mainDisplay = (UILabel)this.View.ViewWithTag(ControlsHelper.TAG_MAIN_DISPLAY);
+				mainDisplay.Text = "Test " + TestDataGenerator.instance.getStatus();
 			}
 		}
 

@@ -124,7 +124,7 @@ namespace iOSMutliplicationTester.Models
         protected QuizData newQuestion(int index, int first, int second, bool typed)
         {
             var question = new QuizData() { questionIndex = index, firstMultiplier = first, secondMultiplier = second, isManualEntryQuestion = typed };
-            question.updateAnswerFromIndex();
+            question.updateAnswerFromFactors();
 
             // Three distinct wrong choices near the answer, then the answer at a random place.
             int answer = question.answer;
@@ -266,7 +266,7 @@ namespace iOSMutliplicationTester.Models
                 isManualEntryQuestion = record.isManualEntryQuestion,
                 recordID = record.ID,
             };
-            question.updateAnswerFromIndex();
+            question.updateAnswerFromFactors();
             return question;
         }
 
