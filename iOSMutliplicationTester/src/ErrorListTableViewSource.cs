@@ -55,9 +55,7 @@ namespace iOSMutliplicationTester
         {
             var question = errors[indexPath.Row];
             
-            TestErrorUserOverrideModel overrideModel = new TestErrorUserOverrideModel(question);
-            
-            overrideModel.show();
+            new TestErrorUserOverrideModel(question).show();
             
             tableView.DeselectRow(indexPath, true);
         }

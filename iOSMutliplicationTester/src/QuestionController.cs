@@ -320,7 +320,7 @@ namespace iOSMutliplicationTester
 					this.answerClicked = false;
 					this.labelAnswer.Text = "Correct! Looking good!";
 					this.circleCorrectAnswer = new UIImageView ( new CGRect (this.choices [choice].Frame.X - 30, this.choices [choice].Frame.Y - 30, this.choices [choice].Frame.Width + 10, this.choices [choice].Frame.Height + 10));
-					this.View.InsertSubview (this.circleCorrectAnswer, new nint (1));
+					this.View.InsertSubview (this.circleCorrectAnswer, 1);
 					this.circleCorrectAnswer.Image = UIImage.FromFile ("circle-correctanswer" + (MNC.isPad ? "-ipad" : (MNC.isPhone6 ? "-iphone6" : (MNC.isPhone5 ? "-iphone5" : (MNC.isPhone4 ? "-iphone4" : "")))));
 					this.View.SetNeedsDisplay();
 					if (this.choices[choice].TitleLabel != null) this.choices [choice].TitleLabel.Text = "" + question.choices [choice];

@@ -55,7 +55,7 @@ namespace iOSMutliplicationTester
 		{
             EventData ed = new EventData();
             // Listeners receive the tapped button's title under the "val" key.
-            ed.data.Add("val", (string)((UIButton)sender).TitleLabel.Text);
+            ed.data.Add("val", ((UIButton)sender).TitleLabel.Text);
 
             ButtonTap?.Invoke(sender, ed);
 		}

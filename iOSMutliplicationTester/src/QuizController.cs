@@ -231,8 +231,7 @@ namespace iOSMutliplicationTester
             question.NextClick -= CurrentQuestion_NextClick;
             question.AnswerClick -= CurrentQuestion_AnswerClick;
             question.QuizReady -= CurrentQuestion_QuizReady;
-            question 
-                .QuestionDisposedOf -= CurrentQuestion_QuestionDisposedOf;
+            question.QuestionDisposedOf -= CurrentQuestion_QuestionDisposedOf;
 
             this.processNextQuestion();
         }
@@ -425,7 +424,7 @@ namespace iOSMutliplicationTester
         {
             this.trackEvery10Tests();
 
-            AppNavigator.instance.navigateToHomeController((UINavigationController)this.NavigationController);
+            AppNavigator.instance.navigateToHomeController(this.NavigationController);
         }
 
         private void ResultsPage_AgainClick(object sender, EventData e)
@@ -441,8 +440,6 @@ namespace iOSMutliplicationTester
             }
             else
             {
-                QuizOptions opts = data.val;
-                
                 TestResult.instance.reload();
                 
                 NavigationController.PopViewController(false);
@@ -454,7 +451,7 @@ namespace iOSMutliplicationTester
                 lastController.NavigationController.PopViewController(false);
 
                 // The new test parameters are set only after both pages have been popped.
-                AppNavigator.instance.setTestParameters(opts);
+                AppNavigator.instance.setTestParameters(data.val);
             }
         }
 

@@ -105,8 +105,7 @@ namespace iOSMutliplicationTester
 		/// Share this instance.
 		/// </summary>
 		protected void share (){
-			string usrName = this.homeResultsModel.user.userName;
-			string shareMessage = MNC.buildShareMesage (usrName);
+			string shareMessage = MNC.buildShareMesage (this.homeResultsModel.user.userName);
 
 			byte[] image;
 			using (NSData imageData = View.ToJpegImage ()) {

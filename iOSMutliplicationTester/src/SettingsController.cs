@@ -485,11 +485,10 @@ namespace iOSMutliplicationTester
                                     text += string.Format("{0} UserName: {1}", Environment.NewLine, item.userName);
                                 }
 
-                                TestSession ts = new TestSession();
                                 // Fields come from reflection over TestSession. .NET does not
                                 // guarantee the order GetProperties returns, so the report order
                                 // is not fixed.
-                                foreach (var property in ts.GetType().GetProperties())
+                                foreach (var property in typeof(TestSession).GetProperties())
                                 {
                                     if (property.Name == "Answers")
                                     {
@@ -500,7 +499,6 @@ namespace iOSMutliplicationTester
                                         foreach (var answer in answers)
                                         {
                                             var q = answer.Question;
-                                            bool correct = answer.IsCorrect;
 
                                             var question  = String.Format("{0} x {1} = ", q.X, q.Y);
                                             // Pads the keys typed to 6 characters so the result
@@ -509,13 +507,13 @@ namespace iOSMutliplicationTester
                                             // then throws.
                                             text += String.Format("{0}Answers Question {1}{2}{3}", Environment.NewLine, question, answer.KeysPressed, new String(' ', 6 - answer.KeysPressed.Length));
 
-                                            if (correct)
+                                            if (answer.IsCorrect)
                                             {
-                                                text += String.Format(" Correct");
+                                                text += " Correct";
                                             }
                                             else
                                             {
-                                                text += String.Format(" Incorrect");
+                                                text += " Incorrect";
                                             }
 
                                             text += String.Format(" Score for {0}", answer.Score);
@@ -524,10 +522,9 @@ namespace iOSMutliplicationTester
                                     }
                                     else if(property.Name == "Title")
                                     {
-                                        var mode = (String)property.GetValue(session);
-                                        text += String.Format("{0}{0}{1} mode{2}",Environment.NewLine,mode,Environment.NewLine);
+                                        text += String.Format("{0}{0}{1} mode{2}",Environment.NewLine,property.GetValue(session),Environment.NewLine);
                                          
-                                        text += String.Format("Select a method to save / post the result", Environment.NewLine, property.Name);
+                                        text += "Select a method to save / post the result";
 
                                     }
                                     else
@@ -633,11 +630,9 @@ namespace iOSMutliplicationTester
         /// </summary>
         private void BtnCancel_TouchUpInside(object sender, EventArgs e)
         {
-            var button = (UIButton)sender;
-
             if (_returnClickedHandler != null)
             {
-                _returnClickedHandler(button, new EventData() { PageNo = R.Page_Menu });
+                _returnClickedHandler(sender, new EventData() { PageNo = R.Page_Menu });
             }
         }
 

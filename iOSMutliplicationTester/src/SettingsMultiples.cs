@@ -60,13 +60,11 @@ namespace iOSMutliplicationTester
 		}
         void BHelp_TouchUpInside (object sender, EventArgs e)
 		{
-			DependencyService dep = DependencyService.instance;
-			dep.openURL("https://tables.example/multipliermadness-help");
+			DependencyService.instance.openURL("https://tables.example/multipliermadness-help");
 		}
         void BRate_TouchUpInside (object sender, EventArgs e)
 		{
-			DependencyService dep = DependencyService.instance;
-			dep.openURL("itms-apps://itunes.apple.com/app/idYOUR_APP_ID?action=write-review");
+			DependencyService.instance.openURL("itms-apps://itunes.apple.com/app/idYOUR_APP_ID?action=write-review");
 		}
         void BFacebook_TouchUpInside (object sender, EventArgs e)
 		{

@@ -92,7 +92,6 @@ namespace iOSMutliplicationTester
                     string filePath = NSBundle.MainBundle.PathForResource(soundName, "wav");
 
                     NSUrl url = NSUrl.FromFilename(filePath);
-                    filePath = url.Path;
 
                     AVAudioPlayer soundEffect = AVAudioPlayer.FromUrl(url);
                     lock (soundEffects) soundEffects.Add(soundEffect);

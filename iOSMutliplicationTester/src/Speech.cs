@@ -37,9 +37,7 @@ namespace iOSMutliplicationTester
         public void speakEquation(Int32 first, Int32 second)
         {
             // For example, 3 and 4 give "3 times 4".
-            String fs = first.ToString() + " times " + second;
-
-            this.speak(fs);
+            this.speak(first.ToString() + " times " + second);
         }
 
         public void speak(String text)

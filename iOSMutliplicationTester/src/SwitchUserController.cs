@@ -134,10 +134,7 @@ namespace iOSMutliplicationTester
 
         private void TableViewSource_EditTap(object sender, EventData e)
         {
-            int id = e.index;
-            string name = e.stringData;
-
-            editUser(id, name);
+            editUser(e.index, e.stringData);
         }
 
         protected void editUser(int id, string name)
@@ -161,8 +158,7 @@ namespace iOSMutliplicationTester
                                                         // so TextFields[0] is the entered name. It may be
                                                         // empty and is passed on as is.
                                                         textInputAlertController.DismissViewController(true, null);
-                                                        var textInput = textInputAlertController;
-                                                        updateUserName(id, name, textInput.TextFields[0].Text);
+                                                        updateUserName(id, name, textInputAlertController.TextFields[0].Text);
                                                     }
                                                     );
 
@@ -242,16 +238,12 @@ namespace iOSMutliplicationTester
         private void TableViewSource_RowSelection(object sender, EventData e)
         {
             // e.index is the chosen row's userID, which finds the row's item.
-            var row = e.index;
-
-            var item = (GenericUserItem)TableViewSource.GetItemAt(row);
+            var item = TableViewSource.GetItemAt(e.index);
             selectedUserID = item.itemId;
         }
 
         private void BtnSwitch_TouchUpInside(object sender, EventArgs e)
         {
-            var button = (UIButton)sender;
-
             // Save
             DemoSetter.User = selectedUserID;
             Menu.LeftButtonData = TableViewSource.GetItemAt(selectedUserID);
@@ -260,18 +252,16 @@ namespace iOSMutliplicationTester
             if (_returnClickedHandler != null)
             {
                 // intData carries the chosen userID back to the menu page.
-                _returnClickedHandler(button, new EventData() { PageNo = R.Page_Menu, intData = selectedUserID });
+                _returnClickedHandler(sender, new EventData() { PageNo = R.Page_Menu, intData = selectedUserID });
             }
         }
 
         private void BtnCancel_TouchUpInside(object sender, EventArgs e)
         {
-            var button = (UIButton)sender;
-
             if (_returnClickedHandler != null)
             {
                 // boolData false tells the receiver the page was left by cancel.
-                _returnClickedHandler(button, new EventData() { PageNo = R.Page_Menu, boolData = false });
+                _returnClickedHandler(sender, new EventData() { PageNo = R.Page_Menu, boolData = false });
             }
         }
     }

@@ -170,9 +170,7 @@ namespace iOSMutliplicationTester
 					System.Console.WriteLine("testdata generator event here");
 
 					// testIndex is zero-based, so it is shown plus one, for example "1 of 82".
-					var data1 = EventDataFactory.updateTestDataStatus("" + (testIndex + 1) + " of " + instance.testCount);
-
-					TestUpdateEvent(this, data1);
+					TestUpdateEvent(this, EventDataFactory.updateTestDataStatus("" + (testIndex + 1) + " of " + instance.testCount));
 				}
 			}
 		}
@@ -181,9 +179,7 @@ namespace iOSMutliplicationTester
 		{
 			if (TestUpdateEvent != null)
 			{
-				var data1 = EventDataFactory.updateTestDataStatus(""); // test saved but we are done
-
-				TestUpdateEvent(this, data1);
+				TestUpdateEvent(this, EventDataFactory.updateTestDataStatus("")); // test saved but we are done
 			}
 		}
 
@@ -191,16 +187,14 @@ namespace iOSMutliplicationTester
 		{
 			if (TestUpdateEvent != null)
 			{
-				var data1 = EventDataFactory.updateTestDataStatus("" + (testIndex + 1) + " of " + instance.testCount);
-
-				TestUpdateEvent(this, data1);
+				TestUpdateEvent(this, EventDataFactory.updateTestDataStatus("" + (testIndex + 1) + " of " + instance.testCount));
 			}
 
             instance.StartBackgroundTask();
 
             // One second is 1 * 1,000,000,000 nanoseconds; continueQuiz runs once on the global
             // queue after that delay.
-            DispatchQueue.DefaultGlobalQueue.DispatchAfter(new DispatchTime(DispatchTime.Now, (long)(1 * 1000000000)), () => { this.continueQuiz(); }); 
+            DispatchQueue.DefaultGlobalQueue.DispatchAfter(new DispatchTime(DispatchTime.Now, 1 * 1000000000), () => { this.continueQuiz(); }); 
         }
 
 		/// <summary>
@@ -218,9 +212,7 @@ namespace iOSMutliplicationTester
 
 			if (TestUpdateEvent != null)
 			{
-				var data1 = EventDataFactory.updateTestDataStatus(""); // test saved but we are done
-
-				TestUpdateEvent(this, data1);
+				TestUpdateEvent(this, EventDataFactory.updateTestDataStatus("")); // test saved but we are done
 			}
 		}
         #endregion

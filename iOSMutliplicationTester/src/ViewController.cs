@@ -165,7 +165,7 @@ namespace iOSMutliplicationTester
 
         private void ErrorCountsPage_ReturnClick(object sender, EventData e)
         {
-            ViewController control = (ViewController)NavigationController.ViewControllers[0];
+            UIViewController control = NavigationController.ViewControllers[0];
 
             control.NavigationController.PopViewController(false);
 
@@ -231,7 +231,7 @@ namespace iOSMutliplicationTester
             AppData.resetModel();
             adjustUIForUser();
 
-			ViewController control = (ViewController)NavigationController.ViewControllers[0];
+			UIViewController control = NavigationController.ViewControllers[0];
 
             control.NavigationController.PopViewController(false);
 
@@ -251,7 +251,7 @@ namespace iOSMutliplicationTester
 
         private void SettingsPage_ReturnClick(object sender, EventData e)
         {
-            ViewController control = (ViewController)NavigationController.ViewControllers[0];
+            UIViewController control = NavigationController.ViewControllers[0];
 
             control.NavigationController.PopViewController(false);
 
@@ -273,7 +273,7 @@ namespace iOSMutliplicationTester
         {
             adjustUIForUser();
 
-            ViewController control = (ViewController)NavigationController.ViewControllers[0];
+            UIViewController control = NavigationController.ViewControllers[0];
 
             control.NavigationController.PopViewController(false);
 

@@ -171,9 +171,7 @@ namespace iOSMutliplicationTester.ViewControllers {
 
 
 		protected void renderSoundButton() {
-			bool showSoundButtons = Preferences.getPlaySounds(Helper.iOSStatusSoundPreferencesKey);
-
-			showSoundButton(showSoundButtons);
+			showSoundButton(Preferences.getPlaySounds(Helper.iOSStatusSoundPreferencesKey));
 		}
 
 
@@ -204,7 +202,7 @@ namespace iOSMutliplicationTester.ViewControllers {
 			resizeNamedControl(ref labelFirstQKP, "Num_1", 3, 120, 0, 80);
 			resizeNamedControl(ref labelSecondQKP, "Num_2", labelFirstQKP.Frame.X + labelFirstQKP.Frame.Width + 10, 120, 0, labelFirstQKP.Frame.Y);
 			resizeNamedControl(ref labelAnswerQKP, "Num_3", labelSecondQKP.Frame.X + labelSecondQKP.Frame.Width, 150, 0, labelFirstQKP.Frame.Y - 10);
-			resizeNamedControl(ref nextButtonQKP, "NextButton", (float)keypadShadePadding + 54.0f, 36, (float)labelSecondQKP.Frame.X + 72f, (float)labelAnswerQKP.Frame.Y + labelAnswerQKP.Frame.Height + 20.0f);
+			resizeNamedControl(ref nextButtonQKP, "NextButton", keypadShadePadding + 54.0f, 36, labelSecondQKP.Frame.X + 72f, labelAnswerQKP.Frame.Y + labelAnswerQKP.Frame.Height + 20.0f);
 			resizeNamedControl(ref closeButtonQKP, "CloseButton", 4.0f, 40, View.Frame.Width - 72f, userNameLabelQKP.Frame.Y);
 		}
 
