@@ -296,7 +296,7 @@ namespace iOSMutliplicationTester
             SwitchOpenEnded.On = Model.AllowOpenEnded;
             SwitchOpenEnded.ValueChanged += SwitchTypeAnswer_ValueChanged;
 
-            SwitchMax.On = Model.Multiplicand.Contains(12);
+            SwitchMax.On = Model.Multiplicand.Contains(Settings.MAX_2ND_MULTIPLIER);
             SwitchMax.ValueChanged += SwitchMax_ValueChanged;
 
             // The timer counts as on whenever Model.Timeout has a value; null means off.
@@ -350,22 +350,22 @@ namespace iOSMutliplicationTester
             {
                 // With the switch on, the multiplicand list becomes exactly { 12 }.
                 Model.Multiplicand.Clear();
-                Model.Multiplicand.Add(12);
+                Model.Multiplicand.Add(Settings.MAX_2ND_MULTIPLIER);
             }
             else
             {
-                var multiplicandItem = Model.Multiplicand.FirstOrDefault(t => t == 12);
+                var multiplicandItem = Model.Multiplicand.FirstOrDefault(t => t == Settings.MAX_2ND_MULTIPLIER);
 
-                if (multiplicandItem == 10)
+                if (multiplicandItem == Settings.MIN_2ND_MULTIPLIER)
                 {
                     Model.Multiplicand.Clear();
 
                     SwitchMax.On = true;
-                    Model.Multiplicand.Add(12);
+                    Model.Multiplicand.Add(Settings.MAX_2ND_MULTIPLIER);
                 }
                 else
                 {
-                    Model.Multiplicand.Remove(12);
+                    Model.Multiplicand.Remove(Settings.MAX_2ND_MULTIPLIER);
                 }
             }
 

@@ -34,7 +34,7 @@ namespace iOSMutliplicationTester
 		/// A user's settings when there is no first user to copy them from.
 		/// </summary>
 		static readonly Dictionary<string, string> userDefaults = new Dictionary<string, string> {
-			{ DBValues.MAX_MULTIPLIER, "12" },
+			{ DBValues.MAX_MULTIPLIER, "" + Settings.MAX_2ND_MULTIPLIER },
 			{ DBValues.QUESTION_COUNT, "" + Settings.DEFAULT_QUESTION_COUNT },
 			{ DBValues.SHOW_TIMER, DBValues.YES },
 			{ DBValues.SKIP_CORRECT, DBValues.NO },
