@@ -99,7 +99,7 @@ namespace iOSMutliplicationTester
             this.userName.Text = this.homeResultsModel.user.userName;
         }
 
-        #region placeholder methods
+        #region Sharing
        
 		/// <summary>
 		/// Share this instance.
